@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour: both Unity callbacks are empty.
+/// </summary>
+public class PrintDocumentPng : MonoBehaviour
+{
+
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+
+public class SingletonMono<T> : MonoBehaviour where T : SingletonMono<T>
+{
+    static T instance;
+
+    protected virtual T thisInstance { get { return (T)this; } }
+
+    public static T Instance
+    {
+        get
+        {
+            if (null == instance)
+            {
+                GameObject goInstance = new GameObject(typeof(T).Name);
+                instance = goInstance.AddComponent<T>();
+                DontDestroyOnLoad(goInstance);
+            }
+
+            return instance;
+        }
+    }
+
+    protected virtual void Awake()
+    {
+        if (object.ReferenceEquals(thisInstance, instance))
+            return;
+
+        Destroy(this);
+    }
+
+    protected virtual void OnDestroy()
+    {
+        if (object.ReferenceEquals(thisInstance, instance) == false)
+            return;
+
+        instance = null;
+    }
+}
