@@ -25,6 +25,7 @@ public class GameApp : SingletonMono<GameApp>
         mGCCollectTime = Time.realtimeSinceStartup;
         BehaviourHelper.Instance.Init();
         BehaviourHelper.Instance.RegisterBehaviour(new DispatchManager());
+        BehaviourHelper.Instance.RegisterBehaviour(SocketManager.Instance);
         MVCFacade.Instance.InitModule();
         //设置该脚本在切换场景时不被销毁。
         DontDestroyOnLoad(this);

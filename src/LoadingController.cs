@@ -59,7 +59,7 @@ public class LoadingController : GameController<LoadingController>
     /// 显示/隐藏界面
     /// </summary>
     /// <param name="show"></param>
-    public void Show(bool show)
+    public void Show(bool show = true)
     {
         if (loadingView == null) {
             loadingView = new LoadingView();

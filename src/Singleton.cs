@@ -24,7 +24,7 @@ public class AutoSingletonMono : Attribute
 /// <summary>
 /// T must be the derived class itself, so each subclass gets its own _instance.
 /// </summary>
-public abstract class SingletonMono<T> : MonoBehaviour where T: SingletonMono<T>
+public abstract partial class SingletonMono<T> : MonoBehaviour where T: SingletonMono<T>
 {
     private  static T _instance = null;
 
@@ -69,26 +69,14 @@ public abstract class SingletonMono<T> : MonoBehaviour where T: SingletonMono<T>
         }
     }
 
-    protected virtual void Awake()
-    {
-        // The first Awake claims the instance.
-        if (_instance == null)
-        {
-            _instance = this as T;
-            return;
-        }
-        if (_instance != this)
-        {
-            GameObject.DontDestroyOnLoad(this.gameObject);
-        }
-    }
-    /// <summary>
-    /// Any destroyed instance clears the reference, so the next Get searches or creates again.
-    /// </summary>
-    private void OnDestroy()
-    {
-        _instance = null;
-    }
 
 
+}
+
+/// <summary>
+/// Plain singleton: Instance is made with new T() on first use and kept. NewbieGuideSingletion
+/// already does exactly this, so Singleton joins it.
+/// </summary>
+public abstract class Singleton<T> : NewbieGuideSingletion<T> where T : new()
+{
 }

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 
-public class SingletonMono<T> : MonoBehaviour where T : SingletonMono<T>
+public partial class SingletonMono<T> : MonoBehaviour where T : SingletonMono<T>
 {
-    static T instance;
+    static T instance { get { return _instance; } set { _instance = value; } }
 
     protected virtual T thisInstance { get { return (T)this; } }
 
@@ -24,6 +24,8 @@ public class SingletonMono<T> : MonoBehaviour where T : SingletonMono<T>
 
     protected virtual void Awake()
     {
+        // The first Awake claims the instance, also inside the AddComponent of Instance.
+        if (instance == null) instance = thisInstance;
         if (object.ReferenceEquals(thisInstance, instance))
             return;
 

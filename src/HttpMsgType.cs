@@ -1,0 +1,9 @@
+/// <summary>
+/// Kind of an HttpsController request.
+/// </summary>
+public enum HttpMsgType
+{
+    SigleMsg,
+    PullMsg,
+    PushMsg,
+}

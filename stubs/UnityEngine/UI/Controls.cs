@@ -1,0 +1,91 @@
+// Stands in for Unity's UI package part Controls: Button, Slider and InputField.
+using System;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Button : UIBehaviour, IPointerClickHandler
+    {
+        [Serializable]
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        private ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+
+        public ButtonClickedEvent onClick
+        {
+            get { return m_OnClick; }
+            set { m_OnClick = value; }
+        }
+
+        /// <summary>
+        /// A left click invokes onClick while the button and its object are enabled.
+        /// </summary>
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left || !enabled || !gameObject.activeInHierarchy)
+            {
+                return;
+            }
+            m_OnClick.Invoke();
+        }
+    }
+
+    public class Slider : UIBehaviour
+    {
+        private float m_MinValue;
+        private float m_MaxValue = 1;
+        private float m_Value;
+
+        public float minValue
+        {
+            get { return m_MinValue; }
+            set { m_MinValue = value; this.value = m_Value; }
+        }
+
+        public float maxValue
+        {
+            get { return m_MaxValue; }
+            set { m_MaxValue = value; this.value = m_Value; }
+        }
+
+        /// <summary>
+        /// Clamped to minValue..maxValue.
+        /// </summary>
+        public float value
+        {
+            get { return m_Value; }
+            set { m_Value = Math.Min(Math.Max(value, m_MinValue), m_MaxValue); }
+        }
+    }
+
+    public class InputField : UIBehaviour
+    {
+        private string m_Text = string.Empty;
+
+        public Text textComponent;
+        public Graphic placeholder;
+
+        /// <summary>
+        /// Also shows the text in textComponent; the placeholder shows only while the text is empty.
+        /// </summary>
+        public string text
+        {
+            get { return m_Text; }
+            set
+            {
+                m_Text = value ?? string.Empty;
+                if (textComponent != null)
+                {
+                    textComponent.text = m_Text;
+                }
+                if (placeholder != null)
+                {
+                    placeholder.enabled = m_Text.Length == 0;
+                }
+            }
+        }
+    }
+}
