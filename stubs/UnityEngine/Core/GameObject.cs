@@ -63,22 +63,18 @@ namespace UnityEngine
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => m_Components.FirstOrDefault(c => type.IsInstanceOfType(c) && Alive(c));
         public T[] GetComponents<T>() => m_Components.Where(c => c is T && Alive(c)).Cast<T>().ToArray();
-        public Component[] GetComponents(Type type) => m_Components.Where(c => type.IsInstanceOfType(c) && Alive(c)).ToArray();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             var list = new List<Component>();
-            if (includeInactive || activeInHierarchy) Collect(this, type, includeInactive, list);
-            return list.ToArray();
+            if (includeInactive || activeInHierarchy) Collect(this, includeInactive, list);
+            return list.OfType<T>().FirstOrDefault();
         }
 
-        static void Collect(GameObject go, Type type, bool includeInactive, List<Component> list)
+        static void Collect(GameObject go, bool includeInactive, List<Component> list)
         {
-            list.AddRange(go.GetComponents(type));
+            list.AddRange(go.m_Components.Where(Alive));
             foreach (Transform child in go.transform.m_Children)
-                if (includeInactive || child.gameObject.m_Active) Collect(child.gameObject, type, includeInactive, list);
+                if (includeInactive || child.gameObject.m_Active) Collect(child.gameObject, includeInactive, list);
         }
 
         /// <summary>Calls the method (private or not) on every component of this object that has it.</summary>
