@@ -55,7 +55,6 @@ public class GuideController : SingletonMono<GuideController>
         else
         {
             Debug.Log("CheckNewbie");
-            PlayerPrefs.SetString(CATCH_GUIDE_KEY, "20001");
             NextNewbie(PlayerPrefs.GetString(CATCH_GUIDE_KEY));
         }
     }

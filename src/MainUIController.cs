@@ -358,7 +358,7 @@ public class MainUIController : GameController<MainUIController>
         //如果中途退出，注意退出和成功结束后代码的执行有错开一帧问题，
         //就算赋值为0，由于每帧都会调用此类代码，最后长连接代码执行的是正确的掉落后的数据
         //如果不是玩家自动开UI界面，因为没有数据，这边直接赋值为0，不影响最终长连接数据掉落。
-        else if (GameModel<MainUIModel>.Instance.chooseLevel % 5 != 0 && GameModel<MainUIModel>.Instance.playerInfo.hadOpenLevel != GameModel<MainUIModel>.Instance.chooseLevel) {
+        else if (GameModel<MainUIModel>.Instance.playerInfo.hadOpenLevel != GameModel<MainUIModel>.Instance.chooseLevel) {
             receiveEndLevelHadOpenLevel = 0; 
             receiveEndLevelHadUnlockLevel = 0;
         }

@@ -136,7 +136,8 @@ public static class Program
             lines.CompleteAdding();
         }) { IsBackground = true }.Start();
 
-        float waitLeft = 0;
+        // The start scene loads at the end of the first frame, before the first command.
+        float waitLeft = FrameTime;
         var clock = System.Diagnostics.Stopwatch.StartNew();
         double last = 0;
         while (true)
@@ -219,7 +220,7 @@ public static class Program
                     return FrameTime;
                 case "send":
                     string[] message = rest.Split(' ', 3);
-                    GameObject target = GameObject.Find(message[0]);
+                    GameObject target = Find(message[0]);
                     if (message.Length > 2)
                     {
                         target.SendMessage(message[1], message[2]);
@@ -277,6 +278,11 @@ public static class Program
     {
         if (!t.gameObject.activeSelf)
         {
+            // A hidden 3D object (e.g. the AR model before tracking) shows as one line.
+            if (!(t is RectTransform))
+            {
+                text.Append(new string(' ', depth * 2)).Append(t.name).Append(" (inactive)\n");
+            }
             return;
         }
         text.Append(new string(' ', depth * 2)).Append(t.name);
@@ -321,6 +327,6 @@ public static class Program
 
     static string V(Vector3 v)
     {
-        return string.Format(CultureInfo.InvariantCulture, "({0:0.##},{1:0.##},{2:0.##})", v.x, v.y, v.z);
+        return string.Format(CultureInfo.InvariantCulture, "({0:0.###},{1:0.###},{2:0.###})", v.x, v.y, v.z);
     }
 }

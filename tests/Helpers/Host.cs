@@ -34,7 +34,7 @@ public static class Host
         StandIn.Reset();
         ResetStatics();
         foreach (string name in new[] { "STANDIN_OFFLINE", "STANDIN_PET_ID", "STANDIN_PET_TOKEN", "STANDIN_URL_MAP",
-            "STANDIN_LANGUAGE", "STANDIN_STREAMING_PATH", "STANDIN_DATA_DIR" })
+            "STANDIN_LANGUAGE", "STANDIN_STREAMING_PATH", "STANDIN_DATA_DIR", "STANDIN_SCREEN" })
         {
             Environment.SetEnvironmentVariable(name, null);
         }

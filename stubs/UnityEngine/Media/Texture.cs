@@ -72,10 +72,12 @@ namespace UnityEngine
     public static class ScreenCapture
     {
         /// <summary>
-        /// Writes the (blank) screen as a PNG of the screen size times superSize.
+        /// Writes the (blank) screen as a PNG of the screen size times superSize; as on mobile, a
+        /// relative filename is under persistentDataPath.
         /// </summary>
         public static void CaptureScreenshot(string filename, int superSize = 1)
         {
+            filename = Path.Combine(Application.persistentDataPath, filename);
             int w = Screen.width * Math.Max(1, superSize), h = Screen.height * Math.Max(1, superSize);
             var black = new byte[w * h * 4];
             for (int i = 3; i < black.Length; i += 4) black[i] = 255;

@@ -16,12 +16,18 @@ namespace UnityEngine
     public static partial class StandIn
     {
         /// <summary>
-        /// The AR camera finds the image target: every active handler hears OnTrackingFound.
+        /// The AR camera finds the image target: every active handler's object is posed one unit in
+        /// front of the main camera, then hears OnTrackingFound.
         /// </summary>
         public static void Track()
         {
+            Camera camera = Camera.main;
             foreach (var h in Object.FindObjectsOfType<DefaultTrackableEventHandler>())
-                if (h.isActiveAndEnabled) h.OnTrackingFound();
+                if (h.isActiveAndEnabled)
+                {
+                    if (camera != null) h.transform.position = camera.transform.position + camera.transform.rotation * Vector3.forward;
+                    h.OnTrackingFound();
+                }
         }
 
         /// <summary>
