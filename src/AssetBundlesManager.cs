@@ -122,7 +122,7 @@ public class AssetBundlesManager : UpdateCfg
                 path = assetBundlePath[assetBundleName].Path + "/" + assetBundleName;//拼接要加载的文件路径
                 if (!string.IsNullOrEmpty(path))
                 {
-                    if (File.Exists(path.Replace("file:///", string.Empty).Replace("file://", string.Empty)))//用于非第一次加载AB包文件进入游戏
+                    if (File.Exists(path.Replace("file://", string.Empty)))//用于非第一次加载AB包文件进入游戏
                     {
                         using (WWW w = new WWW(path))
                         {

@@ -83,7 +83,7 @@ public class LoadAssetBundle : UpdateCfg
             string path = assetBundlePath[fileName].Path + "/" + fileName;
             if (!string.IsNullOrEmpty(path) && assetBundlePath[fileName].IsDll == true)
             {
-                if (System.IO.File.Exists(path.Replace("file:///", string.Empty).Replace("file://", string.Empty)))
+                if (System.IO.File.Exists(path.Replace("file://", string.Empty)))
                 {
                     using (WWW w = new WWW(path))
                     {

@@ -46,6 +46,7 @@ namespace GameCore
                     element = new Element<T>(new T());
                     element.Next = newElement;
                     element.Pre = newElement.Pre;
+                    if (element.Pre != null) element.Pre.Next = element;
                     newElement.Pre = element;
                 }
                 else

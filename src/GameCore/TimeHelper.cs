@@ -94,9 +94,7 @@ namespace GameCore
             // Update instead of after a whole period.
             if (onStart)
             {
-                // polledTime is the last polled frame time, so this only lands on "now" if Update
-                // has run recently.
-                ticker.CurrentTime = polledTime + ticker.StopTime - ticker.CountdownTime;
+                ticker.CurrentTime = Time.unscaledTime + ticker.StopTime - ticker.CountdownTime;
             }
             return ticker;
         }

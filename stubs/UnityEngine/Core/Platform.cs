@@ -22,8 +22,9 @@ namespace UnityEngine
     {
         /// <summary>STANDIN_DATA_PATH (default ./PersistentData), created on first use.</summary>
         public static string persistentDataPath => Directory.CreateDirectory(Path.GetFullPath(StandIn.Setting("STANDIN_DATA_PATH", "PersistentData"))).FullName;
-        public static string streamingAssetsPath => StandIn.Setting("STANDIN_STREAMING_PATH", Path.Combine(dataPath, "StreamingAssets"));
-        public static string dataPath => StandIn.Setting("STANDIN_DATA_DIR", AppContext.BaseDirectory.TrimEnd('/', '\\'));
+        /// <summary>STANDIN_STREAMING_PATH (default dataPath/StreamingAssets) and STANDIN_DATA_DIR (default the assemblies' folder), made absolute.</summary>
+        public static string streamingAssetsPath => Path.GetFullPath(StandIn.Setting("STANDIN_STREAMING_PATH", Path.Combine(dataPath, "StreamingAssets")));
+        public static string dataPath => Path.GetFullPath(StandIn.Setting("STANDIN_DATA_DIR", AppContext.BaseDirectory)).TrimEnd('/', '\\');
         public static RuntimePlatform platform => RuntimePlatform.Android;
 
         public static NetworkReachability internetReachability =>
