@@ -112,7 +112,7 @@ public class AssetBundlesManager : UpdateCfg
         {
             string[] temp = resourceFullName.Split('/');
             resourceFullName = temp[temp.Length - 1];
-            if (BufferPool.ContainsKey(assetBundleName) && BufferPool.GetGameObj(assetBundleName) != null)//缓存中有，则从缓存池中取出
+            if (BufferPool.ContainsKey(resourceFullName) && BufferPool.GetGameObj(resourceFullName) != null)//缓存中有，则从缓存池中取出
             {
                 resObj = BufferPool.GetGameObjByType<T>(resourceFullName);
                 del(resObj);

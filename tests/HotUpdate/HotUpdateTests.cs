@@ -40,6 +40,11 @@ public class HotUpdateTests
         // The loaded assembly's own BufferPool keeps the prefab asset.
         object kept = loaded.Assembly.GetType("BufferPool").GetMethod("GetGameObj").Invoke(null, new object[] { "MyPrefabs" });
         Assert.NotNull(((GameObject)kept).transform.Find("FromBundle"));
+        // With the bundle gone, a second request is served from BufferPool.
+        File.Delete(Path.Combine(dir, "MyPrefabs.assetbundle"));
+        File.Delete(Path.Combine(Application.persistentDataPath, "MyPrefabs.assetbundle"));
+        Host.Find("UI Root").AddComponent(loaded);
+        Assert.True(Host.RunUntil(() => Host.Find("UI Root").transform.childCount == 2), Host.Log);
     }
 
     [Fact]
