@@ -36,7 +36,8 @@ public class HelperTests
     [Fact]
     public void HelpersGiveTextsPropsNumbersSpeedsLogsAndKeptValues()
     {
-        TimerTests.StartToMenu();
+        Host.Fresh();
+        Host.StartToMenu();
         LanguageHelper language = Singleton<LanguageHelper>.Instance;
         Assert.Equal("Forest Gate", language.GetLanguageCfgTalkDes(101001));
         Assert.Equal("prop_bun_en", Singleton<ConfigHelper>.Instance.GetPropImagePath(out int count, new Dictionary<string, int> { { "30002", 4 } }));

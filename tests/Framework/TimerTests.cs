@@ -7,18 +7,11 @@ using Xunit;
 /// </summary>
 public class TimerTests
 {
-    /// <summary>Starts the game and waits for the main menu.</summary>
-    internal static void StartToMenu()
-    {
-        Host.Fresh();
-        Host.Start("Game");
-        Assert.True(Host.RunUntil(() => GameObject.Find("UIRoot/MainUIView") != null));
-    }
-
     [Fact]
     public void ATickerFiresItsCountThenIsDropped()
     {
-        StartToMenu();
+        Host.Fresh();
+        Host.StartToMenu();
         Host.Run(3);
         int fired = 0, other = 0;
         TimeHelper.Instance.AddTicker(1, 3, true, () => fired++);
@@ -35,7 +28,8 @@ public class TimerTests
     [Fact]
     public void CountZeroFiresOnAndOnAndAStopPauseIsNotCounted()
     {
-        StartToMenu();
+        Host.Fresh();
+        Host.StartToMenu();
         int fired = 0;
         TimeHelper.Instance.AddTicker(1, 0, false, () => fired++);
         Host.Run(2.5f);
@@ -54,7 +48,8 @@ public class TimerTests
     [Fact]
     public void ResetTimeRestartsTheCountdownAndClearTickerDropsContinuedOnesToo()
     {
-        StartToMenu();
+        Host.Fresh();
+        Host.StartToMenu();
         int fired = 0;
         Ticker ticker = TimeHelper.Instance.AddTicker(1, 0, false, () => fired++);
         Host.Run(0.8f);

@@ -11,7 +11,8 @@ public class ViewTests
     [Fact]
     public void DialogsStackOverTheMenuAndAMaskClickHidesThePrompt()
     {
-        TimerTests.StartToMenu();
+        Host.Fresh();
+        Host.StartToMenu();
         GameObject menu = Host.Find("UIRoot/MainUIView");
         var choose = new DialogChooseView();
         choose.Show(true);
@@ -39,7 +40,8 @@ public class ViewTests
     [Fact]
     public void OnlyCloseShowsNothingAndRemoveAllViewDestroysRemovedViewsToo()
     {
-        TimerTests.StartToMenu();
+        Host.Fresh();
+        Host.StartToMenu();
         var prompt = new DialogPromptView();
         prompt.InitDialog("Title", "Text", "OK");
         var choose = new DialogChooseView();
@@ -60,7 +62,8 @@ public class ViewTests
     [Fact]
     public void NewbieMaskShowsOnlyWhatEachStepSets()
     {
-        TimerTests.StartToMenu();
+        Host.Fresh();
+        Host.StartToMenu();
         Transform uiRoot = GameView.GetUIRoot().transform;
         var mask = new NewbieMask(uiRoot);
         Transform go = Host.Find("UIRoot/NewbieMask(Clone)").transform;
@@ -91,7 +94,8 @@ public class ViewTests
     [Fact]
     public void GuideManagerShowsAPrefabOnceFindsActiveObjectsAndForgetsOnClear()
     {
-        TimerTests.StartToMenu();
+        Host.Fresh();
+        Host.StartToMenu();
         NewbieGuideManager guide = NewbieGuideSingletion<NewbieGuideManager>.Instance;
         Transform uiRoot = GameView.GetUIRoot().transform;
         GameObject shown = guide.Show(uiRoot, "Newbie/NewbieMask");

@@ -14,8 +14,7 @@ public class ARTests
     {
         Host.Fresh();
         Host.PetServer(pets: "{\"1\":{\"mMorale\":10,\"currentLevel\":10,\"hadOpenLevel\":10,\"hadUnlockLevel\":10,\"startsNumList\":\"" + level10Pet + "\"}}");
-        Host.Start("Game");
-        Assert.True(Host.RunUntil(() => GameObject.Find("UIRoot/MainUIView") != null));
+        Host.StartToMenu();
         Host.Find("PlatformHelper").SendMessage("InitData");
     }
 
@@ -71,8 +70,7 @@ public class ARTests
     public void OneFingerTurnsTwoFingersMoveAndAPinchScalesTheModel()
     {
         Host.Fresh();
-        Host.Start("Game");
-        Assert.True(Host.RunUntil(() => GameObject.Find("UIRoot/MainUIView") != null));
+        Host.StartToMenu();
         GameController<MainUIController>.Instance.GoARScene(1);
         Assert.True(Host.RunUntil(() => GameObject.Find(UI + "GameObjectTip/TextTip") != null));
         StandIn.Track();

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,38 +20,22 @@ public class DataTests
             + ",\"hadUnlockLevel\":" + unlock + ",\"startsNumList\":\"" + stars.PadRight(30, '0') + "\"}}";
     }
 
-    static void MainUI()
-    {
-        Host.Start("Game");
-        Assert.True(Host.RunUntil(() => GameObject.Find("UIRoot/MainUIView") != null));
-    }
-
     static bool Log(string text)
     {
         return Host.Log.Contains(text);
     }
 
-    static int Count(string text)
-    {
-        return Regex.Matches(Host.Log, Regex.Escape(text)).Count;
-    }
-
     /// <summary>Does what the host or the player does and waits for the pet server's reply to be shown.</summary>
     static void Replied(Action act)
     {
-        int replies = Count("[android] android_UpdateRobotData");
+        int replies = Host.Count("[android] android_UpdateRobotData");
         act();
-        Assert.True(Host.RunUntil(() => Count("[android] android_UpdateRobotData") > replies));
+        Assert.True(Host.RunUntil(() => Host.Count("[android] android_UpdateRobotData") > replies));
     }
 
     static void Send(string method, string arg = null)
     {
         Host.Find("PlatformHelper").SendMessage(method, arg);
-    }
-
-    static string Text(string path)
-    {
-        return Host.Find(path).GetComponent<Text>().text;
     }
 
     static bool Bgm()
@@ -81,7 +64,7 @@ public class DataTests
     {
         Host.Fresh();
         Host.PetServer(pets: Pet(1500, 7, 8, 10, "32103210"));
-        MainUI();
+        Host.StartToMenu();
         Send("InitData");
         Assert.True(Bgm());
         Assert.NotNull(Host.Find("UIRoot/WaittingUIView"));
@@ -93,16 +76,16 @@ public class DataTests
         string expected = "O3 O2 O1 O0 O3 O2 C O0 G:bg_09_gray G:bg_10_gray " + string.Join(" ", Enumerable.Repeat("L:icon_gk_off_01", 20));
         Assert.Equal(expected, string.Join(" ", Enumerable.Range(1, 30).Select(Tile)));
         Assert.Equal("bg_07", Host.Find(Tiles + "10007/ImageNum").GetComponent<Image>().sprite.name);
-        Assert.Equal("1K", Text(Menu + "ButtonMorale/TextMorale"));
+        Assert.Equal("1K", Host.Text(Menu + "ButtonMorale/TextMorale"));
         // Chapter 2 (levels 6 to 10) holds 2 + 1 stars.
-        Assert.Equal("3/15", Text(Menu + "ButtonARSource/TextARSourceNum"));
+        Assert.Equal("3/15", Host.Text(Menu + "ButtonARSource/TextARSourceNum"));
         Assert.Equal(0.2f, Host.Find(Menu + "ButtonARSource/SliderARSource").GetComponent<Slider>().value, 4);
         Assert.Equal("icon_energy_02", Host.Find(Menu + "ButtonARSource/ImageARSource").GetComponent<Image>().sprite.name);
         Assert.NotNull(Host.Find("UIRoot/GuideUIView"));
 
         StandIn.Click(Host.Find(Menu + "ButtonBack"));
         Host.Frames(2);
-        Assert.Equal(1, Count("[android] android_BackMain"));
+        Assert.Equal(1, Host.Count("[android] android_BackMain"));
         Assert.False(Bgm());
     }
 
@@ -111,7 +94,7 @@ public class DataTests
     {
         Host.Fresh();
         Host.PetServer(pets: Pet(20, 6, 6, 10, "33333"));
-        MainUI();
+        Host.StartToMenu();
         Replied(() => Send("InitData"));
         const string rest = ",mPowerBun=0,mPowerStone=0,mPowerMedic=0,mPlayFlower=0,mPlayAlbum=0,mPlaySong=0,mPowerBottle=0,mPowerCrystal=0,";
 
@@ -121,8 +104,8 @@ public class DataTests
         var pet = Host.Pet();
         Assert.Equal(new[] { 17, 20, 1, 6, 7, 10 }, new[] { "mMorale", "mGold", "mPowerBall", "currentLevel", "hadOpenLevel", "hadUnlockLevel" }.Select(k => (int)pet[k]));
         Assert.Equal("333332".PadRight(30, '0'), (string)pet["startsNumList"]);
-        Assert.Equal("17", Text(Menu + "ButtonMorale/TextMorale"));
-        Assert.Equal("2/15", Text(Menu + "ButtonARSource/TextARSourceNum"));
+        Assert.Equal("17", Host.Text(Menu + "ButtonMorale/TextMorale"));
+        Assert.Equal("2/15", Host.Text(Menu + "ButtonARSource/TextARSourceNum"));
         Assert.Equal("O3", Tile(5));
 
         // Replaying a chapter's last level opens nothing more.
@@ -149,11 +132,11 @@ public class DataTests
         Host.Fresh();
         Host.PetServer(token: kind == "wrong" ? "X" : kind == "" ? "" : "T");
         using HttpListener server = kind.Length > 0 && kind != "wrong" ? Serve(kind) : null;
-        MainUI();
-        int shown = Count("tipUIViewShow");
+        Host.StartToMenu();
+        int shown = Host.Count("tipUIViewShow");
         Send("InitData");
-        Assert.True(Host.RunUntil(() => Count("tipUIViewShow") > shown));
-        Assert.Equal(Singleton<LanguageHelper>.Instance.GetLanguageCfgTalkDes(tipText), Text(Tip + "TextTip"));
+        Assert.True(Host.RunUntil(() => Host.Count("tipUIViewShow") > shown));
+        Assert.Equal(Singleton<LanguageHelper>.Instance.GetLanguageCfgTalkDes(tipText), Host.Text(Tip + "TextTip"));
         Host.Run(4.8f);
         Assert.False(Log("[android] refreshToken"));
         Host.Run(0.4f);
@@ -213,12 +196,12 @@ public class DataTests
         try
         {
             Map(((IPEndPoint)silent.LocalEndpoint).Port);
-            MainUI();
+            Host.StartToMenu();
             Send("InitData");
             Host.Run(19.8f);
             Assert.Null(GameObject.Find("UIRoot/TipUIView"));
             Host.Run(0.4f);
-            Assert.Equal(Singleton<LanguageHelper>.Instance.GetLanguageCfgTalkDes(103011), Text(Tip + "TextTip"));
+            Assert.Equal(Singleton<LanguageHelper>.Instance.GetLanguageCfgTalkDes(103011), Host.Text(Tip + "TextTip"));
             Assert.True(Log("[android] refreshToken"));
         }
         finally
@@ -232,9 +215,9 @@ public class DataTests
     {
         Host.Fresh();
         Environment.SetEnvironmentVariable("STANDIN_OFFLINE", "1");
-        MainUI();
+        Host.StartToMenu();
         Host.Frames(2);
-        Assert.Equal(Singleton<LanguageHelper>.Instance.GetLanguageCfgTalkDes(103011), Text(Tip + "TextTip"));
+        Assert.Equal(Singleton<LanguageHelper>.Instance.GetLanguageCfgTalkDes(103011), Host.Text(Tip + "TextTip"));
     }
 
     [Fact]
@@ -242,7 +225,7 @@ public class DataTests
     {
         Host.Fresh();
         Host.PetServer(pets: Pet(10, 1, 1, 5, ""));
-        MainUI();
+        Host.StartToMenu();
         GameObject button = Host.Find("Canvas/ButtonInvincible");
         Action hold = () =>
         {
@@ -253,7 +236,7 @@ public class DataTests
             StandIn.PointerUp(button);
         };
         hold();
-        Assert.Equal("ID:1", Text("Canvas/PanelInvincible/InputField/Placeholder"));
+        Assert.Equal("ID:1", Host.Text("Canvas/PanelInvincible/InputField/Placeholder"));
         InputField field = Host.Find("Canvas/PanelInvincible/InputField").GetComponent<InputField>();
 
         foreach (string line in new[] { "gold 1x end", "gold 100", "gold  100 end", "coins 100 end", "hp 5 6 end" })

@@ -1,5 +1,4 @@
 using System;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -16,8 +15,7 @@ public class PrepareGuideTests
     static void MainMenu(string pet = null)
     {
         Host.PetServer(pets: pet == null ? null : "{\"1\":" + pet + "}");
-        Host.Start("Game");
-        Assert.True(Host.RunUntil(() => GameObject.Find("UIRoot/MainUIView") != null));
+        Host.StartToMenu();
         Host.Find("PlatformHelper").SendMessage("InitData");
         Assert.True(Host.RunUntil(() => GameObject.Find(Tiles + "10001") != null && GameObject.Find("UIRoot/WaittingUIView") == null));
         Host.Frames(2);
@@ -34,19 +32,9 @@ public class PrepareGuideTests
         Host.Frames(3);
     }
 
-    static string Text(string path)
-    {
-        return Host.Find(path).GetComponent<Text>().text;
-    }
-
     static string Sprite(string path)
     {
         return Host.Find(path).GetComponent<Image>().sprite.name;
-    }
-
-    static int Count(string text)
-    {
-        return Regex.Matches(Host.Log, Regex.Escape(text)).Count;
     }
 
     /// <summary>The target is lifted over the guide's mask by its own canvas at order 100.</summary>
@@ -66,19 +54,19 @@ public class PrepareGuideTests
         Assert.Null(GameObject.Find("UIRoot/LevelPrepareUIView"));
 
         Click(Tiles + "10002");
-        Assert.Equal("Mushroom Path", Text(Prep + "TextLevelTitle"));
-        Assert.Equal("Dancing mushrooms line the path. Mind your step!", Text(Prep + "TextLevelIntroduce/TextLevelIntroduce"));
-        Assert.Equal("-2", Text(Prep + "ImageBgMorale/TextMorale"));
+        Assert.Equal("Mushroom Path", Host.Text(Prep + "TextLevelTitle"));
+        Assert.Equal("Dancing mushrooms line the path. Mind your step!", Host.Text(Prep + "TextLevelIntroduce/TextLevelIntroduce"));
+        Assert.Equal("-2", Host.Text(Prep + "ImageBgMorale/TextMorale"));
         Assert.Equal("prop_gold_en", Sprite(Prep + "ImageBgReward/Reward/ImageReward"));
-        Assert.Equal("X12", Text(Prep + "ImageBgReward/Reward/TextRewardNum/TextRewardNum"));
+        Assert.Equal("X12", Host.Text(Prep + "ImageBgReward/Reward/TextRewardNum/TextRewardNum"));
         Assert.Equal("prop_stone_en", Sprite(Prep + "ImageBgReward/MoreReward/ImageMoreReward"));
-        Assert.Equal("X1", Text(Prep + "ImageBgReward/MoreReward/TextMoreRewardNum/TextMoreRewardNum"));
-        Assert.Equal("Start", Text(Prep + "ButtonStart/ButtonStartText"));
+        Assert.Equal("X1", Host.Text(Prep + "ImageBgReward/MoreReward/TextMoreRewardNum/TextMoreRewardNum"));
+        Assert.Equal("Start", Host.Text(Prep + "ButtonStart/ButtonStartText"));
         Click(Prep + "ButtonBack");
         Assert.Null(GameObject.Find("UIRoot/LevelPrepareUIView"));
 
         Click(Tiles + "10001");
-        Assert.Equal("Forest Gate", Text(Prep + "TextLevelTitle"));
+        Assert.Equal("Forest Gate", Host.Text(Prep + "TextLevelTitle"));
         // Morale equal to the cost is enough and leaves 0.
         Click(Prep + "ButtonStart");
         Assert.Contains("[android] android_GoToLevel 1,-2,0", Host.Log);
@@ -94,10 +82,10 @@ public class PrepareGuideTests
         PassedGuide();
         MainMenu("{\"mMorale\":1,\"currentLevel\":1,\"hadOpenLevel\":1,\"hadUnlockLevel\":5,\"startsNumList\":\"000000000000000000000000000000\"}");
         Click(Tiles + "10001");
-        Assert.Equal("森林入口", Text(Prep + "TextLevelTitle"));
+        Assert.Equal("森林入口", Host.Text(Prep + "TextLevelTitle"));
         Assert.Equal("prop_gold_cn", Sprite(Prep + "ImageBgReward/Reward/ImageReward"));
         Click(Prep + "ButtonStart");
-        Assert.Equal("士气不足，先陪宠物玩一会儿吧！", Text("UIRoot/TipUIView/TipUI(Clone)/TextTip"));
+        Assert.Equal("士气不足，先陪宠物玩一会儿吧！", Host.Text("UIRoot/TipUIView/TipUI(Clone)/TextTip"));
         Assert.DoesNotContain("android_GoToLevel", Host.Log);
         Click("UIRoot/TipUIView/TipUI(Clone)/ButtonOK");
         Assert.Null(GameObject.Find("UIRoot/TipUIView"));
@@ -109,9 +97,9 @@ public class PrepareGuideTests
     {
         Host.Fresh();
         MainMenu();
-        Assert.Equal("Hi! I'm your pet buddy. This is your morale: every level you play costs a little.", Text(Guide + "GameObjectText/TextDialog"));
+        Assert.Equal("Hi! I'm your pet buddy. This is your morale: every level you play costs a little.", Host.Text(Guide + "GameObjectText/TextDialog"));
         Assert.Equal(new Vector2(-200, -300), Host.Find(Guide + "GameObjectText").GetComponent<RectTransform>().anchoredPosition);
-        Assert.Equal("Got it", Text(Guide + "ButtonNext/Text"));
+        Assert.Equal("Got it", Host.Text(Guide + "ButtonNext/Text"));
         Assert.Equal(new Vector2(600, -420), Host.Find(Guide + "ButtonNext").GetComponent<RectTransform>().anchoredPosition);
         Assert.Equal(new Vector2(-520, 380), Host.Find(Guide + "ImageFinger").GetComponent<RectTransform>().anchoredPosition);
         AssertLifted(Menu + "ButtonMorale");
@@ -132,7 +120,7 @@ public class PrepareGuideTests
         Click(Guide + "ButtonNext");
         AssertLifted(Prep + "ImageBgReward");
         Click(Guide + "ButtonNext");
-        Assert.Equal("Ready? Tap Start and off we go!", Text(Guide + "GameObjectText/TextDialog"));
+        Assert.Equal("Ready? Tap Start and off we go!", Host.Text(Guide + "GameObjectText/TextDialog"));
         AssertLifted(Prep + "ButtonStart");
         Click(Prep + "ButtonStart");
 
@@ -141,7 +129,7 @@ public class PrepareGuideTests
         Assert.Contains("[android] android_GoToLevel 1,-2,8", Host.Log);
         foreach (string step in new[] { "20001", "20002", "20003", "20004", "20005", "20006", "20007" })
         {
-            Assert.Equal(1, Count("Next:" + step));
+            Assert.Equal(1, Host.Count("Next:" + step));
         }
     }
 
@@ -156,7 +144,7 @@ public class PrepareGuideTests
         Host.Fresh();
         Environment.SetEnvironmentVariable("STANDIN_DATA_PATH", data);
         MainMenu();
-        Assert.Equal("Let's start with the first level. Tap it!", Text(Guide + "GameObjectText/TextDialog"));
+        Assert.Equal("Let's start with the first level. Tap it!", Host.Text(Guide + "GameObjectText/TextDialog"));
         AssertLifted(Tiles + "10001");
         AssertLifted(Menu + "ButtonMorale", false);
         Assert.DoesNotContain("Next:20001", Host.Log);
@@ -180,14 +168,14 @@ public class PrepareGuideTests
             Host.Frames(2);
             if (run == 0)
             {
-                Assert.Equal("You earned stars! When the Earth energy is full, tap here to visit your planet.", Text(Guide + "GameObjectText/TextDialog"));
+                Assert.Equal("You earned stars! When the Earth energy is full, tap here to visit your planet.", Host.Text(Guide + "GameObjectText/TextDialog"));
                 AssertLifted(Menu + "ButtonARSource");
                 Click(Guide + "ButtonNext");
                 AssertLifted(Menu + "ButtonARSource", false);
             }
             Assert.Null(GameObject.Find("UIRoot/GuideUIView"));
         }
-        Assert.Equal(1, Count("Next:20010"));
+        Assert.Equal(1, Host.Count("Next:20010"));
         Assert.Equal("CATCH_GUIDE_PASS", PlayerPrefs.GetString("CATCH_GUIDE_AR_KEY"));
     }
 }

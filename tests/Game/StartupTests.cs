@@ -89,17 +89,11 @@ public class StartupTests
         return probe;
     }
 
-    static void StartToMenu()
-    {
-        Host.Fresh();
-        Host.Start("Game");
-        Assert.True(Host.RunUntil(() => GameObject.Find("UIRoot/MainUIView") != null));
-    }
-
     [Fact]
     public void AButtonNotifiesTheListeningViewsOnTheNextTick()
     {
-        StartToMenu();
+        Host.Fresh();
+        Host.StartToMenu();
         Probe back = Register((int)EUIEventID.TipUI_OK, EUIEventID.MainUI_OnBack, EUIEventID.TipUI_OK);
         Probe ok = Register(0, EUIEventID.TipUI_OK);
         Probe none = Register(0, null);
@@ -123,7 +117,8 @@ public class StartupTests
     [Fact]
     public void EachRegistrationOfAButtonSendsItsOwnNotification()
     {
-        StartToMenu();
+        Host.Fresh();
+        Host.StartToMenu();
         Probe probe = Register(0, EUIEventID.MainUI_OnARSourceFlush);
         MVCFacade.Instance.RegisterView(probe);
         Button button = new GameObject("Button").AddComponent<Button>();

@@ -57,6 +57,13 @@ public static class Host
         Frames(1);
     }
 
+    /// <summary>Starts the Game scene and runs until the main menu view is built.</summary>
+    public static void StartToMenu()
+    {
+        Start("Game");
+        Assert.True(RunUntil(() => GameObject.Find("UIRoot/MainUIView") != null));
+    }
+
     public static void Frames(int count)
     {
         for (int i = 0; i < count; i++)
@@ -97,6 +104,18 @@ public static class Host
                 return text.ToString();
             }
         }
+    }
+
+    /// <summary>How many times the run printed the text.</summary>
+    public static int Count(string text)
+    {
+        return System.Text.RegularExpressions.Regex.Matches(Log, System.Text.RegularExpressions.Regex.Escape(text)).Count;
+    }
+
+    /// <summary>The text of the active Text at a path.</summary>
+    public static string Text(string path)
+    {
+        return Find(path).GetComponent<UnityEngine.UI.Text>().text;
     }
 
     /// <summary>The active object at a path, as the Player's click finds it.</summary>

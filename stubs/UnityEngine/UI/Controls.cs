@@ -35,29 +35,15 @@ namespace UnityEngine.UI
 
     public class Slider : UIBehaviour
     {
-        private float m_MinValue;
-        private float m_MaxValue = 1;
         private float m_Value;
 
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set { m_MinValue = value; this.value = m_Value; }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set { m_MaxValue = value; this.value = m_Value; }
-        }
-
         /// <summary>
-        /// Clamped to minValue..maxValue.
+        /// Clamped to the default range 0..1.
         /// </summary>
         public float value
         {
             get { return m_Value; }
-            set { m_Value = Math.Min(Math.Max(value, m_MinValue), m_MaxValue); }
+            set { m_Value = Math.Min(Math.Max(value, 0f), 1f); }
         }
     }
 
