@@ -72,7 +72,10 @@ public static class Scenes
         });
     }
 
-    static GameObject New(string name, params Type[] components)
+    /// <summary>
+    /// A new object with these components, added in order.
+    /// </summary>
+    public static GameObject New(string name, params Type[] components)
     {
         GameObject go = new GameObject(name);
         foreach (Type type in components)

@@ -49,17 +49,11 @@ namespace LitJson
         }
 
         /// <summary>
-        /// A plain value's own text (a string without quotes); "JsonData object" or
-        /// "JsonData array" otherwise.
+        /// A plain value's own text (a string without quotes).
         /// </summary>
         public override string ToString()
         {
-            switch (token.Type)
-            {
-                case JTokenType.Object: return "JsonData object";
-                case JTokenType.Array: return "JsonData array";
-                default: return token.ToString();
-            }
+            return token.ToString();
         }
     }
 }

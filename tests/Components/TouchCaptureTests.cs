@@ -11,8 +11,8 @@ public class TouchCaptureTests
     public void MultiCameraUIAndMultiLayerUIChangeEasyTouchPicking()
     {
         Host.Fresh();
-        new GameObject("EasyTouch", typeof(EasyTouch));
-        var ui = new GameObject("UI", typeof(MultiCameraUI), typeof(MultiLayerUI));
+        Scenes.New("EasyTouch", typeof(EasyTouch));
+        var ui = Scenes.New("UI", typeof(MultiCameraUI), typeof(MultiLayerUI));
         var cameras = ui.GetComponent<MultiCameraUI>();
         cameras.cam2 = new GameObject("Camera2").AddComponent<Camera>();
         cameras.cam3 = new GameObject("Camera3").AddComponent<Camera>();

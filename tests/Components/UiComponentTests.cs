@@ -15,7 +15,7 @@ public class UiComponentTests
     public void PressSwapsTheSpriteAndTheListenerHandsOnTheObject()
     {
         Host.Fresh();
-        var go = new GameObject("Btn", typeof(RectTransform), typeof(Image));
+        var go = Scenes.New("Btn", typeof(RectTransform), typeof(Image));
         var state = go.AddComponent<ButtonState>();
         state.image = go.GetComponent<Image>();
         state.normalSprite = ResHelper.LoadSprite("icon_star_off");
@@ -39,8 +39,8 @@ public class UiComponentTests
     public void TextIsFittedToItsContentAndWiderTextWrapsAt680()
     {
         Host.Fresh();
-        var text = new GameObject("Text", typeof(RectTransform), typeof(Text), typeof(ContentSizeFitter)).GetComponent<Text>();
-        var bg = (RectTransform)new GameObject("Bg", typeof(RectTransform)).transform;
+        var text = Scenes.New("Text", typeof(RectTransform), typeof(Text), typeof(ContentSizeFitter)).GetComponent<Text>();
+        var bg = (RectTransform)Scenes.New("Bg", typeof(RectTransform)).transform;
         var aspect = new GameObject("Aspect").AddComponent<ContentSizeAspect>();
 
         // 20 px font: a character is 10 wide, a line 24 high.
@@ -60,7 +60,7 @@ public class UiComponentTests
     public void GradientColoursTheTriangleStreamByHeight()
     {
         Host.Fresh();
-        var gradient = new GameObject("Title", typeof(RectTransform), typeof(Text)).AddComponent<GradientTopToBottom>();
+        var gradient = Scenes.New("Title", typeof(RectTransform), typeof(Text)).AddComponent<GradientTopToBottom>();
         var vh = new VertexHelper();
         // The first vertex is neither the top nor the bottom.
         var ys = new float[] { 25, 25, 100, 0, 0, 100, 100, 100, 0 };
@@ -94,9 +94,9 @@ public class UiComponentTests
             new GameObject("Child" + i).transform.SetParent(parent);
         }
         var panel = parent.GetChild(2).gameObject.AddComponent<UIPanel>();
-        var content = (RectTransform)new GameObject("Content", typeof(RectTransform)).transform;
+        var content = (RectTransform)Scenes.New("Content", typeof(RectTransform)).transform;
         content.anchoredPosition = new Vector2(-415, 0);
-        var cloud = new GameObject("Cloud", typeof(RectTransform)).AddComponent<ImageBgCloud>();
+        var cloud = Scenes.New("Cloud", typeof(RectTransform)).AddComponent<ImageBgCloud>();
         cloud.contentRectTransform = content;
 
         Host.Frames(1);
@@ -119,10 +119,10 @@ public class UiComponentTests
     {
         Host.Fresh();
         Environment.SetEnvironmentVariable("STANDIN_SCREEN", width + "x" + height);
-        var scroll = (RectTransform)new GameObject("MainScroll", typeof(RectTransform), typeof(MainScrollUIScreenAdaptive)).transform;
-        var canvas3D = (RectTransform)new GameObject("Canvas3D", typeof(RectTransform)).transform;
-        var bg = (RectTransform)new GameObject("Bg", typeof(RectTransform)).transform;
-        var scaler = new GameObject("Canvas", typeof(CanvasScaler)).GetComponent<CanvasScaler>();
+        var scroll = (RectTransform)Scenes.New("MainScroll", typeof(RectTransform), typeof(MainScrollUIScreenAdaptive)).transform;
+        var canvas3D = (RectTransform)Scenes.New("Canvas3D", typeof(RectTransform)).transform;
+        var bg = (RectTransform)Scenes.New("Bg", typeof(RectTransform)).transform;
+        var scaler = Scenes.New("Canvas", typeof(CanvasScaler)).GetComponent<CanvasScaler>();
         // As in a scene: the fields are set before Awake.
         var holder = new GameObject("Adapter");
         holder.SetActive(false);
@@ -146,8 +146,8 @@ public class UiComponentTests
     public void RotatorsSpinEachFrameAndRotateYandZFollowsADragWhileThePointerIsOver()
     {
         Host.Fresh();
-        var waiting = new GameObject("ImageWaitting", typeof(WaittingRotate)).transform;
-        var globe = new GameObject("Globe", typeof(RotateYandZ));
+        var waiting = Scenes.New("ImageWaitting", typeof(WaittingRotate)).transform;
+        var globe = Scenes.New("Globe", typeof(RotateYandZ));
 
         Host.Frames(1);
         StandIn.SetTouches(Finger(0, 500, 500, 10, 0));
@@ -170,8 +170,8 @@ public class UiComponentTests
     public void AREarthModelEntryTurnsScalesWithinItsRangeAndMoves()
     {
         Host.Fresh();
-        new GameObject("EventSystem", typeof(EventSystem));
-        var model = new GameObject("stage_01", typeof(AREarthModelEntry)).transform;
+        Scenes.New("EventSystem", typeof(EventSystem));
+        var model = Scenes.New("stage_01", typeof(AREarthModelEntry)).transform;
         model.localScale = Vector3.one * 0.1f;
 
         StandIn.SetTouches(Finger(0, 540, 500, 40, 0));
@@ -204,7 +204,7 @@ public class UiComponentTests
     {
         Host.Fresh();
         Host.Start("Game");
-        var stage = new GameObject("stage_01", typeof(AREarthMusic));
+        var stage = Scenes.New("stage_01", typeof(AREarthMusic));
 
         stage.SendMessage("PlayARMusic", (int)EAudioClipID.ARBg);
 

@@ -67,9 +67,9 @@ public class ViewTests
         Transform uiRoot = GameView.GetUIRoot().transform;
         var mask = new NewbieMask(uiRoot);
         Transform go = Host.Find("UIRoot/NewbieMask(Clone)").transform;
-        foreach (Transform part in go)
+        for (int i = 0; i < go.childCount; i++)
         {
-            Assert.False(part.gameObject.activeSelf);
+            Assert.False(go.GetChild(i).gameObject.activeSelf);
         }
         mask.SetDialog("Hello", "120;-45.5");
         mask.SetBtnNext("OK");

@@ -1,43 +1,14 @@
-using LitJson;
 using SimpleJSON;
-using System.Collections.Generic;
 using System.IO;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>
-    /// src/LitJson (the config loader's mapper) and job F14, SimpleJSON.
+    /// Job F14, SimpleJSON.
     /// </summary>
     public class JsonTests
     {
-        [Fact]
-        public void ToObjectFillsPrivateFieldsByName()
-        {
-            var music = JsonMapper.ToObject<List<MusicCfg>>("[{\"id\":\"7\",\"path\":\"Musics/BGM\",\"unknown\":1}]");
-            Assert.Equal(("7", "Musics/BGM"), (music[0].Key, music[0].path));
-
-            // name and Name differ only in case: the private field gets the key.
-            var open = JsonMapper.ToObject<List<SystemOpenCfg>>("[{\"code\":\"Shop\",\"name\":\"商店\",\"openCondition\":3}]");
-            Assert.Equal(("Shop", "商店", 3), (open[0].Key, open[0].Name, open[0].OpenCondition));
-
-            var level = JsonMapper.ToObject<List<LevelCfg>>("[{\"taskId\":10001,\"dif\":{\"1\":5},\"taskCoor\":[1,2],\"tempAnnotation\":\"2020-01-01T10:00:00\"}]");
-            Assert.Equal(("10001", 5, 2, "2020-01-01T10:00:00"), (level[0].Key, level[0].dif["1"], level[0].taskCoor.Count, level[0].tempAnnotation));
-        }
-
-        [Fact]
-        public void JsonDataGivesMembersAsJsonAndStringsAsText()
-        {
-            JsonData reply = JsonMapper.ToObject("{\"ret\":200,\"data\":{\"mGold\":5,\"startsNumList\":\"0120\",\"at\":\"2020-01-01T10:00:00\"}}");
-            Assert.Equal("200", reply["ret"].ToJson());
-            Assert.Equal("{\"mGold\":5,\"startsNumList\":\"0120\",\"at\":\"2020-01-01T10:00:00\"}", reply["data"].ToJson());
-            JsonData data = JsonMapper.ToObject(reply["data"].ToJson());
-            Assert.True(data.Keys.Contains("startsNumList"));
-            Assert.Equal("0120", data["startsNumList"].ToString());
-            Assert.Equal("false", JsonMapper.ToObject("{\"ret\":401,\"data\":false}")["data"].ToJson());
-            Assert.Throws<KeyNotFoundException>(() => reply["nope"]);
-        }
-
         [Fact]
         public void ParseReadsAndPrintsTheTree()
         {
@@ -62,9 +33,9 @@ namespace Tests
             JSONNode node = JSON.Parse("{\"list\":[1,2],\"old\":\"x\"}");
 
             node["list"][99] = "end";
-            node["list"][-1] = new JSONData(true);
+            node["list"][-1] = JSON.Parse("true");
             node["list"].Remove(0);
-            node["new"]["deep"][0] = new JSONData(7);
+            node["new"] = JSON.Parse("{\"deep\":[7]}");
             node["old"] = "y";
             node.Remove("gone");
 

@@ -31,16 +31,10 @@ namespace UnityEngine
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => Alive(this) ? $"{name} ({GetType().FullName})" : "null";
 
-        public static Object Instantiate(Object original) => Clone(original, null, false, null, null);
-        public static Object Instantiate(Object original, Transform parent) => Clone(original, parent, false, null, null);
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Clone(original, parent, instantiateInWorldSpace, null, null);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, null, false, position, rotation);
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Clone(original, parent, false, position, rotation);
-        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Clone(original, parent, false, null, null);
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)Clone(original, parent, worldPositionStays, null, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, null, false, position, rotation);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Clone(original, parent, false, position, rotation);
+        public static Object Instantiate(Object original) => Clone(original, null, null);
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, position, rotation);
+        public static T Instantiate<T>(T original) where T : Object => (T)Clone(original, null, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Clone(original, position, rotation);
 
         /// <summary>Destroys the object at the end of the frame (or t seconds later).</summary>
         public static void Destroy(Object obj, float t = 0f)
@@ -62,9 +56,8 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
         public static Object FindObjectOfType(Type type) => Runtime.Scene(true).FirstOrDefault(type.IsInstanceOfType);
         public static T[] FindObjectsOfType<T>() where T : Object => Runtime.Scene(true).OfType<T>().ToArray();
-        public static Object[] FindObjectsOfType(Type type) => Runtime.Scene(true).Where(type.IsInstanceOfType).ToArray();
 
-        static Object Clone(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+        static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             if (!Alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
@@ -81,8 +74,7 @@ namespace UnityEngine
             root.m_Name = src.m_Name + "(Clone)";
             Transform t = root.transform;
             t.m_LocalPosition = src.transform.m_LocalPosition; t.m_LocalRotation = src.transform.m_LocalRotation; t.m_LocalScale = src.transform.m_LocalScale;
-            if (parent != null) t.Attach(parent, worldStays);
-            else Runtime.roots.Add(t);
+            Runtime.roots.Add(t);
             if (position.HasValue) { t.position = position.Value; t.rotation = rotation.Value; }
             if (root.activeInHierarchy) Runtime.Propagate(root, true);
             return original is GameObject ? root : (Object)map[original];

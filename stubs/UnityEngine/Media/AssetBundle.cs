@@ -46,8 +46,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
-
         public T LoadAsset<T>(string name) where T : Object => (T)LoadAsset(name, typeof(T));
 
         /// <summary>

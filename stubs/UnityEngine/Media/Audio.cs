@@ -10,7 +10,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Plays its clip on no device: Play/Stop/Pause set isPlaying and log a line.
+    /// Plays its clip on no device: Play/Stop set isPlaying and log a line.
     /// </summary>
     public class AudioSource : Behaviour
     {
@@ -22,10 +22,6 @@ namespace UnityEngine
         public void Play() { isPlaying = true; Log("Play", clip); }
 
         public void Stop() { isPlaying = false; Log("Stop", clip); }
-
-        public void Pause() { isPlaying = false; Log("Pause", clip); }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) => Log("PlayOneShot", clip);
 
         void Log(string what, AudioClip c) => Debug.Log("AudioSource " + name + " " + what + " " + (c != null ? c.name : "null"));
     }

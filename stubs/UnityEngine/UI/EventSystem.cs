@@ -41,9 +41,6 @@ namespace UnityEngine.EventSystems
         {
         }
 
-        public Vector2 position { get; set; }
-        public GameObject pointerEnter { get; set; }
-        public GameObject pointerPress { get; set; }
         public InputButton button { get; set; }
     }
 
@@ -62,11 +59,6 @@ namespace UnityEngine.EventSystems
         /// <summary>
         /// No pointer is ever over the UI here: touches reach the game.
         /// </summary>
-        public bool IsPointerOverGameObject()
-        {
-            return false;
-        }
-
         public bool IsPointerOverGameObject(int pointerId)
         {
             return false;

@@ -12,7 +12,7 @@ namespace UnityEngine
         /// </summary>
         public static void PointerDown(GameObject go)
         {
-            Send<IPointerDownHandler>(go, PointerData(go), (h, d) => h.OnPointerDown(d));
+            Send<IPointerDownHandler>(go, new PointerEventData(EventSystem.current), (h, d) => h.OnPointerDown(d));
         }
 
         /// <summary>
@@ -20,7 +20,7 @@ namespace UnityEngine
         /// </summary>
         public static void PointerUp(GameObject go)
         {
-            Send<IPointerUpHandler>(go, PointerData(go), (h, d) => h.OnPointerUp(d));
+            Send<IPointerUpHandler>(go, new PointerEventData(EventSystem.current), (h, d) => h.OnPointerUp(d));
         }
 
         /// <summary>
@@ -28,16 +28,10 @@ namespace UnityEngine
         /// </summary>
         public static void Click(GameObject go)
         {
-            PointerEventData data = PointerData(go);
+            PointerEventData data = new PointerEventData(EventSystem.current);
             Send<IPointerDownHandler>(go, data, (h, d) => h.OnPointerDown(d));
             Send<IPointerUpHandler>(go, data, (h, d) => h.OnPointerUp(d));
             Send<IPointerClickHandler>(go, data, (h, d) => h.OnPointerClick(d));
-        }
-
-        // An overlay canvas draws at screen positions, so the object's position is where the finger is.
-        private static PointerEventData PointerData(GameObject go)
-        {
-            return new PointerEventData(EventSystem.current) { position = go.transform.position, pointerEnter = go, pointerPress = go };
         }
 
         /// <summary>
