@@ -55,6 +55,7 @@ public class GuideController : SingletonMono<GuideController>
         else
         {
             Debug.Log("CheckNewbie");
+            PlayerPrefs.SetString(CATCH_GUIDE_KEY, "20001");
             NextNewbie(PlayerPrefs.GetString(CATCH_GUIDE_KEY));
         }
     }

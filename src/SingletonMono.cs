@@ -29,6 +29,13 @@ public partial class SingletonMono<T> : MonoBehaviour where T : SingletonMono<T>
         if (object.ReferenceEquals(thisInstance, instance))
             return;
 
+        // A duplicate alone on its object (nothing but its Transform) takes the object with it.
+        if (GetComponents<Component>().Length == 2)
+        {
+            Destroy(gameObject);
+            return;
+        }
+
         Destroy(this);
     }
 

@@ -54,6 +54,7 @@ namespace GameCore
             RankingProto.ProtoBean.RegistBean();
             PackageProtos.ProtoBean.RegistBean();
             EmailProto.ProtoBean.RegistBean();
+            DemoProto.ProtoBean.RegistBean();
         }
 
         public static SocketManager Instance

@@ -64,6 +64,21 @@ public class ARTests
         Assert.True(Host.RunUntil(() => Host.Log.Contains("\"hadUnlockLevel\":15")));
         Assert.Equal("15", Host.Pet()["hadUnlockLevel"].ToString());
         Assert.Equal("11", Host.Pet()["hadOpenLevel"].ToString());
+
+        // The update's reply comes in after MainUI has gone; back there the host's messages still
+        // reach the scene's PlatformHelper.
+        Assert.True(Host.RunUntil(() => Host.Count("[android] android_UpdateRobotData") == 2 && GameObject.Find(UI + "GameObjectTip/TextTip") != null));
+        StandIn.Track();
+        int mark = Host.Log.Length;
+        StandIn.Click(Host.Find(UI + "ButtonBack"));
+        Assert.True(Host.RunUntil(() => Host.Log.Substring(mark).Contains("wwwText_Correct") && GameObject.Find(Tiles + "10011") != null));
+        Host.Frames(2);
+        StandIn.Click(Host.Find(Tiles + "10011"));
+        Host.Frames(2);
+        StandIn.Click(Host.Find("UIRoot/LevelPrepareUIView/LevelPrepareUI(Clone)/ButtonStart"));
+        mark = Host.Log.Length;
+        Host.Find("PlatformHelper").SendMessage("Receive_EndLevel", "stars=1,currentLevel=11,gold=0,mPowerBun=0,mPowerStone=0,mPowerMedic=0,mPlayFlower=0,mPlayAlbum=0,mPowerBall=0,mPlaySong=0,mPowerBottle=0,mPowerCrystal=0,mMorale=-2");
+        Assert.True(Host.RunUntil(() => Host.Log.Substring(mark).Contains("s=Pet.Update")));
     }
 
     [Fact]

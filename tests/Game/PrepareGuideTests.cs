@@ -93,17 +93,26 @@ public class PrepareGuideTests
     }
 
     [Fact]
-    public void AFirstRunWalksTheGuideFromItsFirstStepToPassed()
+    public void AnUnfinishedGuideStartsAgainAtItsFirstStepAndWalksToPassed()
     {
-        Host.Fresh();
+        string data = Host.Fresh();
         MainMenu();
         Assert.Equal("Hi! I'm your pet buddy. This is your morale: every level you play costs a little.", Host.Text(Guide + "GameObjectText/TextDialog"));
         Assert.Equal(new Vector2(-200, -300), Host.Find(Guide + "GameObjectText").GetComponent<RectTransform>().anchoredPosition);
         Assert.Equal("Got it", Host.Text(Guide + "ButtonNext/Text"));
         Assert.Equal(new Vector2(600, -420), Host.Find(Guide + "ButtonNext").GetComponent<RectTransform>().anchoredPosition);
         Assert.Equal(new Vector2(-520, 380), Host.Find(Guide + "ImageFinger").GetComponent<RectTransform>().anchoredPosition);
-        AssertLifted(Menu + "ButtonMorale");
+        Click(Menu + "ButtonMorale");
+        Click(Guide + "ButtonNext");
+        Click(Tiles + "10001");
+        Click(Prep + "TextLevelIntroduce");
+        Assert.Equal("20005", PlayerPrefs.GetString("CATCH_GUIDE_KEY"));
 
+        // The next run keeps PlayerPrefs and starts the unfinished guide again at 20001.
+        Host.Fresh();
+        Environment.SetEnvironmentVariable("STANDIN_DATA_PATH", data);
+        MainMenu();
+        AssertLifted(Menu + "ButtonMorale");
         Click(Menu + "ButtonMorale");
         AssertLifted(Menu + "ButtonMorale", false);
         AssertLifted(Menu + "ButtonARSource");
@@ -118,6 +127,7 @@ public class PrepareGuideTests
         Click(Prep + "TextLevelIntroduce");
         AssertLifted(Prep + "ImageBgMorale");
         Click(Guide + "ButtonNext");
+        AssertLifted(Prep + "ImageBgMorale", false);
         AssertLifted(Prep + "ImageBgReward");
         Click(Guide + "ButtonNext");
         Assert.Equal("Ready? Tap Start and off we go!", Host.Text(Guide + "GameObjectText/TextDialog"));
@@ -131,23 +141,6 @@ public class PrepareGuideTests
         {
             Assert.Equal(1, Host.Count("Next:" + step));
         }
-    }
-
-    [Fact]
-    public void ARestartResumesTheGuideAtTheSavedStep()
-    {
-        string data = Host.Fresh();
-        MainMenu();
-        Click(Menu + "ButtonMorale");
-        Click(Guide + "ButtonNext");
-
-        Host.Fresh();
-        Environment.SetEnvironmentVariable("STANDIN_DATA_PATH", data);
-        MainMenu();
-        Assert.Equal("Let's start with the first level. Tap it!", Host.Text(Guide + "GameObjectText/TextDialog"));
-        AssertLifted(Tiles + "10001");
-        AssertLifted(Menu + "ButtonMorale", false);
-        Assert.DoesNotContain("Next:20001", Host.Log);
     }
 
     [Fact]

@@ -161,8 +161,11 @@ namespace Tests
         public void NestedBeansAndArraysRoundTrip()
         {
             JoinPVPBattleResponseProto got = null;
+            DemoProto.RoleLoginResponseProto login = null;
             ProtoFactory.Instance.RegisterProto(12501, typeof(JoinPVPBattleResponseProto));
             ProtoFactory.Instance.RegisterProtoHandler(12501, proto => got = (JoinPVPBattleResponseProto)proto);
+            ProtoFactory.Instance.RegisterProto(22222, typeof(DemoProto.RoleLoginResponseProto));
+            ProtoFactory.Instance.RegisterProtoHandler(22222, proto => login = (DemoProto.RoleLoginResponseProto)proto);
             var first = new CompetitorProto { userID = "u1", characterID = "c1", index = 127, level = -2, userName = "名字", aircraftID = "a1" };
             first.attributes.Add(new AttributeUnitProto { type = -1, value = -70000 });
             first.attributes.Add(new AttributeUnitProto { type = 2, value = int.MaxValue });
@@ -171,10 +174,13 @@ namespace Tests
             sent.competitors.Add(new CompetitorProto { userID = "u2", characterID = "", level = 32767 });
             ConnectMain();
 
+            manager.SendProto(new DemoProto.RoleLoginResponseProto { isSuccess = true, player = new DemoProto.PlayerProto { name = "n", pwd = "p" } });
             manager.SendProto(sent);
             manager.Update();
-            peer.Write(ReadFrame(peer));
+            peer.Write(ReadFrame(peer).Concat(ReadFrame(peer)).ToArray());
             UpdateUntil(() => got != null);
+
+            Assert.Equal((true, "n", "p"), (login.isSuccess, login.player.name, login.player.pwd));
 
             Assert.Equal(-3, got.result);
             Assert.Equal(2, got.competitors.Count);
