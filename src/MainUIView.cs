@@ -104,7 +104,7 @@ public class MainUIView : GameView
         // loop, and the old buttons remain children until then.
         for (int i = 0;i < transLevelParent.childCount;i++)
         {
-            UnityEngine.Object.Destroy(transLevelParent.GetChild(i).gameObject);
+            Destroy(transLevelParent.GetChild(i).gameObject);
         }
 
         // Levels 1 to 30 map to IDs 10001 to 10030. An ID with no config gets no button.

@@ -68,9 +68,6 @@ public abstract partial class SingletonMono<T> : MonoBehaviour where T: Singleto
             go2.AddComponent<T>();
         }
     }
-
-
-
 }
 
 /// <summary>

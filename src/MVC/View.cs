@@ -17,5 +17,10 @@ namespace MVC
         public virtual void OnRemove(bool isDestroy)
         {
         }
+
+        protected static void Destroy(UnityEngine.Object obj)
+        {
+            UnityEngine.Object.Destroy(obj);
+        }
     }
 }

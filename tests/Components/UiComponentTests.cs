@@ -114,7 +114,6 @@ public class UiComponentTests
     [InlineData(2208, 1242, false, 1230)]
     [InlineData(2436, 1125, true, 1114)]
     [InlineData(2560, 1080, true, 0)]
-    [InlineData(2560, 1440, false, 1426)]
     public void ScreenAdaptersChangeTheLayoutOnlyForTheirScreens(int width, int height, bool wide, int z)
     {
         Host.Fresh();

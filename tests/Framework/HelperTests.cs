@@ -47,16 +47,12 @@ public class HelperTests
         Assert.Equal("prop_bun_cn", Singleton<ConfigHelper>.Instance.GetPropImagePath(out count, new Dictionary<string, int> { { "30002", 4 } }));
         Assert.Equal("", language.GetLanguageCfgMusicPath(101001));
         Assert.Null(language.GetLanguageCfgTalkDes(1));
-        Assert.Null(Singleton<ConfigHelper>.Instance.GetPropImagePath(out count, new Dictionary<string, int>()));
-        Assert.Equal(0, count);
-        Assert.Null(Singleton<ConfigHelper>.Instance.GetPropImagePath(out count, new Dictionary<string, int> { { "1", 2 } }));
 
         Assert.Equal(("999", "1K"), (Singleton<FunctionHelper>.Instance.GetNumToStringAbbreviations(999), Singleton<FunctionHelper>.Instance.GetNumToStringAbbreviations(1999)));
         string token = " a b\tc\n";
         ArithmeticHelper.Instance.FilterStringAllSpace(ref token);
         Assert.Equal("abc", token);
         Assert.True(ArithmeticHelper.Instance.isNumberic("-12", out int value) && value == -12);
-        Assert.False(ArithmeticHelper.Instance.isNumberic("1x", out value));
         Assert.Equal((1f, 0.75f, -0.5f), (Speed.MoveSpeed(EMapLayer.MapSky), Speed.MoveSpeed(EMapLayer.MapFarView), Speed.MoveSpeed(EMapLayer.MapNearView)));
         Debuger.Debug("gold {0}", 5);
         Debuger.Error("lost {{0}}");

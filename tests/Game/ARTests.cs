@@ -6,7 +6,6 @@ using Xunit;
 
 public class ARTests
 {
-    const string Tiles = "UIRoot/MainUIView/MainUI(Clone)/Parent/ScrollView/Viewport/Content/SlideObject/GameObjectLevelParent/";
     const string UI = "UIRoot/AREarthView/AREarthUI(Clone)/Parent/";
 
     /// <summary>Starts the game against a pet with this record and sends the Android app's InitData.</summary>
@@ -23,9 +22,9 @@ public class ARTests
     {
         // Chapter 2 (levels 6-10) has 12 stars: not enough for auto AR.
         MainMenu("333333333000000000000000000000");
-        Assert.True(Host.RunUntil(() => GameObject.Find(Tiles + "10005/ButtonAR") != null));
-        Assert.Null(GameObject.Find(Tiles + "10010/ButtonAR"));
-        StandIn.Click(Host.Find(Tiles + "10005/ButtonAR"));
+        Assert.True(Host.RunUntil(() => GameObject.Find(Host.Tiles + "10005/ButtonAR") != null));
+        Assert.Null(GameObject.Find(Host.Tiles + "10010/ButtonAR"));
+        StandIn.Click(Host.Find(Host.Tiles + "10005/ButtonAR"));
         Assert.True(Host.RunUntil(() => GameObject.Find("LoadingSceneMgr") != null));
         Assert.True(Host.RunUntil(() => GameObject.Find("AREarthMgr") != null && GameObject.Find(UI + "GameObjectTip/TextTip") != null));
         GameObject model = GameController<AREarthController>.Instance.objectTarget;
@@ -48,7 +47,7 @@ public class ARTests
 
         int mark = Host.Log.Length;
         StandIn.Click(Host.Find(UI + "ButtonBack"));
-        Assert.True(Host.RunUntil(() => Host.Log.Substring(mark).Contains("wwwText_Correct") && GameObject.Find(Tiles + "10005/ButtonAR") != null));
+        Assert.True(Host.RunUntil(() => Host.Log.Substring(mark).Contains("wwwText_Correct") && GameObject.Find(Host.Tiles + "10005/ButtonAR") != null));
         Assert.NotNull(GameObject.Find("MainUISceneMgr"));
         Assert.Contains("Play bg", Host.Log.Substring(mark));
         Assert.Contains("s=Pet.GetPet", Host.Log.Substring(mark));
@@ -71,9 +70,9 @@ public class ARTests
         StandIn.Track();
         int mark = Host.Log.Length;
         StandIn.Click(Host.Find(UI + "ButtonBack"));
-        Assert.True(Host.RunUntil(() => Host.Log.Substring(mark).Contains("wwwText_Correct") && GameObject.Find(Tiles + "10011") != null));
+        Assert.True(Host.RunUntil(() => Host.Log.Substring(mark).Contains("wwwText_Correct") && GameObject.Find(Host.Tiles + "10011") != null));
         Host.Frames(2);
-        StandIn.Click(Host.Find(Tiles + "10011"));
+        StandIn.Click(Host.Find(Host.Tiles + "10011"));
         Host.Frames(2);
         StandIn.Click(Host.Find("UIRoot/LevelPrepareUIView/LevelPrepareUI(Clone)/ButtonStart"));
         mark = Host.Log.Length;

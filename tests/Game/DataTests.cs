@@ -10,8 +10,6 @@ using Xunit;
 
 public class DataTests
 {
-    const string Menu = "UIRoot/MainUIView/MainUI(Clone)/Parent/";
-    const string Tiles = Menu + "ScrollView/Viewport/Content/SlideObject/GameObjectLevelParent/";
     const string Tip = "UIRoot/TipUIView/TipUI(Clone)/";
 
     static string Pet(int morale, int current, int open, int unlock, string stars)
@@ -46,7 +44,7 @@ public class DataTests
     /// <summary>A tile as seen: Current, Open with its lit stars, Grey with its number sprite, or Locked.</summary>
     static string Tile(int level)
     {
-        Transform t = Host.Find(Tiles + (10000 + level)).transform;
+        Transform t = Host.Find(Host.Tiles + (10000 + level)).transform;
         Func<string, string> sprite = path => t.Find(path).GetComponent<Image>().sprite.name;
         if (t.Find("Current").gameObject.activeSelf && !t.Find("Star").gameObject.activeSelf)
         {
@@ -72,18 +70,18 @@ public class DataTests
         Host.Frames(2);
         Assert.Null(GameObject.Find("UIRoot/WaittingUIView"));
 
-        Assert.Equal(30, Host.Find(Tiles.TrimEnd('/')).transform.childCount);
+        Assert.Equal(30, Host.Find(Host.Tiles.TrimEnd('/')).transform.childCount);
         string expected = "O3 O2 O1 O0 O3 O2 C O0 G:bg_09_gray G:bg_10_gray " + string.Join(" ", Enumerable.Repeat("L:icon_gk_off_01", 20));
         Assert.Equal(expected, string.Join(" ", Enumerable.Range(1, 30).Select(Tile)));
-        Assert.Equal("bg_07", Host.Find(Tiles + "10007/ImageNum").GetComponent<Image>().sprite.name);
-        Assert.Equal("1K", Host.Text(Menu + "ButtonMorale/TextMorale"));
+        Assert.Equal("bg_07", Host.Find(Host.Tiles + "10007/ImageNum").GetComponent<Image>().sprite.name);
+        Assert.Equal("1K", Host.Text(Host.Menu + "ButtonMorale/TextMorale"));
         // Chapter 2 (levels 6 to 10) holds 2 + 1 stars.
-        Assert.Equal("3/15", Host.Text(Menu + "ButtonARSource/TextARSourceNum"));
-        Assert.Equal(0.2f, Host.Find(Menu + "ButtonARSource/SliderARSource").GetComponent<Slider>().value, 4);
-        Assert.Equal("icon_energy_02", Host.Find(Menu + "ButtonARSource/ImageARSource").GetComponent<Image>().sprite.name);
+        Assert.Equal("3/15", Host.Text(Host.Menu + "ButtonARSource/TextARSourceNum"));
+        Assert.Equal(0.2f, Host.Find(Host.Menu + "ButtonARSource/SliderARSource").GetComponent<Slider>().value, 4);
+        Assert.Equal("icon_energy_02", Host.Find(Host.Menu + "ButtonARSource/ImageARSource").GetComponent<Image>().sprite.name);
         Assert.NotNull(Host.Find("UIRoot/GuideUIView"));
 
-        StandIn.Click(Host.Find(Menu + "ButtonBack"));
+        StandIn.Click(Host.Find(Host.Menu + "ButtonBack"));
         Host.Frames(2);
         Assert.Equal(1, Host.Count("[android] android_BackMain"));
         Assert.False(Bgm());
@@ -99,23 +97,23 @@ public class DataTests
         const string rest = ",mPowerBun=0,mPowerStone=0,mPowerMedic=0,mPlayFlower=0,mPlayAlbum=0,mPlaySong=0,mPowerBottle=0,mPowerCrystal=0,";
 
         // Passing the furthest open level opens the next one.
-        StandIn.Click(Host.Find(Tiles + "10006"));
+        StandIn.Click(Host.Find(Host.Tiles + "10006"));
         Replied(() => Send("Receive_EndLevel", "stars=2,currentLevel=6,gold=20,mPowerBall=1" + rest + "mMorale=-3"));
         var pet = Host.Pet();
         Assert.Equal(new[] { 17, 20, 1, 6, 7, 10 }, new[] { "mMorale", "mGold", "mPowerBall", "currentLevel", "hadOpenLevel", "hadUnlockLevel" }.Select(k => (int)pet[k]));
         Assert.Equal("333332".PadRight(30, '0'), (string)pet["startsNumList"]);
-        Assert.Equal("17", Host.Text(Menu + "ButtonMorale/TextMorale"));
-        Assert.Equal("2/15", Host.Text(Menu + "ButtonARSource/TextARSourceNum"));
+        Assert.Equal("17", Host.Text(Host.Menu + "ButtonMorale/TextMorale"));
+        Assert.Equal("2/15", Host.Text(Host.Menu + "ButtonARSource/TextARSourceNum"));
         Assert.Equal("O3", Tile(5));
 
         // Replaying a chapter's last level opens nothing more.
-        StandIn.Click(Host.Find(Tiles + "10005"));
+        StandIn.Click(Host.Find(Host.Tiles + "10005"));
         Replied(() => Send("Receive_EndLevel", "stars=3,currentLevel=5,gold=5,mPowerBall=0" + rest + "mMorale=-2"));
         pet = Host.Pet();
         Assert.Equal(new[] { 15, 25, 5, 7 }, new[] { "mMorale", "mGold", "currentLevel", "hadOpenLevel" }.Select(k => (int)pet[k]));
 
         // Leaving level 6 mid-way keeps its 2 stars and takes its phy (3) off morale.
-        StandIn.Click(Host.Find(Tiles + "10006"));
+        StandIn.Click(Host.Find(Host.Tiles + "10006"));
         Replied(() => Send("Receive_EndLevel"));
         pet = Host.Pet();
         Assert.Equal(new[] { 12, 25, 6, 7, 10 }, new[] { "mMorale", "mGold", "currentLevel", "hadOpenLevel", "hadUnlockLevel" }.Select(k => (int)pet[k]));
@@ -152,7 +150,7 @@ public class DataTests
     /// <summary>A pet API that answers 500, or 200 with an HTML page; STANDIN_URL_MAP points at it.</summary>
     static HttpListener Serve(string kind)
     {
-        int port = FreePort();
+        int port = Host.FreePort();
         var server = new HttpListener();
         server.Prefixes.Add("http://127.0.0.1:" + port + "/");
         server.Start();
@@ -168,22 +166,8 @@ public class DataTests
                 context.Response.Close();
             }
         }) { IsBackground = true }.Start();
-        Map(port);
+        Host.Map(port);
         return server;
-    }
-
-    static int FreePort()
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return port;
-    }
-
-    static void Map(int port)
-    {
-        Environment.SetEnvironmentVariable("STANDIN_URL_MAP", "https://pet-api.example/=http://127.0.0.1:" + port + "/");
     }
 
     [Fact]
@@ -195,7 +179,7 @@ public class DataTests
         silent.Start();
         try
         {
-            Map(((IPEndPoint)silent.LocalEndpoint).Port);
+            Host.Map(((IPEndPoint)silent.LocalEndpoint).Port);
             Host.StartToMenu();
             Send("InitData");
             Host.Run(19.8f);

@@ -5,8 +5,6 @@ using Xunit;
 
 public class PrepareGuideTests
 {
-    const string Menu = "UIRoot/MainUIView/MainUI(Clone)/Parent/";
-    const string Tiles = Menu + "ScrollView/Viewport/Content/SlideObject/GameObjectLevelParent/";
     const string Prep = "UIRoot/LevelPrepareUIView/LevelPrepareUI(Clone)/";
     const string Guide = "UIRoot/GuideUIView/GuideUI(Clone)/";
     const string Result = "stars=3,currentLevel=1,gold=10,mPowerBun=0,mPowerStone=0,mPowerMedic=0,mPlayFlower=0,mPlayAlbum=0,mPowerBall=0,mPlaySong=0,mPowerBottle=0,mPowerCrystal=0,mMorale=-2";
@@ -17,7 +15,7 @@ public class PrepareGuideTests
         Host.PetServer(pets: pet == null ? null : "{\"1\":" + pet + "}");
         Host.StartToMenu();
         Host.Find("PlatformHelper").SendMessage("InitData");
-        Assert.True(Host.RunUntil(() => GameObject.Find(Tiles + "10001") != null && GameObject.Find("UIRoot/WaittingUIView") == null));
+        Assert.True(Host.RunUntil(() => GameObject.Find(Host.Tiles + "10001") != null && GameObject.Find("UIRoot/WaittingUIView") == null));
         Host.Frames(2);
     }
 
@@ -50,10 +48,10 @@ public class PrepareGuideTests
         Host.Fresh();
         PassedGuide();
         MainMenu("{\"mMorale\":2,\"currentLevel\":2,\"hadOpenLevel\":2,\"hadUnlockLevel\":5,\"startsNumList\":\"300000000000000000000000000000\"}");
-        Click(Tiles + "10003");
+        Click(Host.Tiles + "10003");
         Assert.Null(GameObject.Find("UIRoot/LevelPrepareUIView"));
 
-        Click(Tiles + "10002");
+        Click(Host.Tiles + "10002");
         Assert.Equal("Mushroom Path", Host.Text(Prep + "TextLevelTitle"));
         Assert.Equal("Dancing mushrooms line the path. Mind your step!", Host.Text(Prep + "TextLevelIntroduce/TextLevelIntroduce"));
         Assert.Equal("-2", Host.Text(Prep + "ImageBgMorale/TextMorale"));
@@ -65,7 +63,7 @@ public class PrepareGuideTests
         Click(Prep + "ButtonBack");
         Assert.Null(GameObject.Find("UIRoot/LevelPrepareUIView"));
 
-        Click(Tiles + "10001");
+        Click(Host.Tiles + "10001");
         Assert.Equal("Forest Gate", Host.Text(Prep + "TextLevelTitle"));
         // Morale equal to the cost is enough and leaves 0.
         Click(Prep + "ButtonStart");
@@ -81,7 +79,7 @@ public class PrepareGuideTests
         Environment.SetEnvironmentVariable("STANDIN_LANGUAGE", "Chinese");
         PassedGuide();
         MainMenu("{\"mMorale\":1,\"currentLevel\":1,\"hadOpenLevel\":1,\"hadUnlockLevel\":5,\"startsNumList\":\"000000000000000000000000000000\"}");
-        Click(Tiles + "10001");
+        Click(Host.Tiles + "10001");
         Assert.Equal("森林入口", Host.Text(Prep + "TextLevelTitle"));
         Assert.Equal("prop_gold_cn", Sprite(Prep + "ImageBgReward/Reward/ImageReward"));
         Click(Prep + "ButtonStart");
@@ -102,9 +100,9 @@ public class PrepareGuideTests
         Assert.Equal("Got it", Host.Text(Guide + "ButtonNext/Text"));
         Assert.Equal(new Vector2(600, -420), Host.Find(Guide + "ButtonNext").GetComponent<RectTransform>().anchoredPosition);
         Assert.Equal(new Vector2(-520, 380), Host.Find(Guide + "ImageFinger").GetComponent<RectTransform>().anchoredPosition);
-        Click(Menu + "ButtonMorale");
+        Click(Host.Menu + "ButtonMorale");
         Click(Guide + "ButtonNext");
-        Click(Tiles + "10001");
+        Click(Host.Tiles + "10001");
         Click(Prep + "TextLevelIntroduce");
         Assert.Equal("20005", PlayerPrefs.GetString("CATCH_GUIDE_KEY"));
 
@@ -112,17 +110,17 @@ public class PrepareGuideTests
         Host.Fresh();
         Environment.SetEnvironmentVariable("STANDIN_DATA_PATH", data);
         MainMenu();
-        AssertLifted(Menu + "ButtonMorale");
-        Click(Menu + "ButtonMorale");
-        AssertLifted(Menu + "ButtonMorale", false);
-        AssertLifted(Menu + "ButtonARSource");
+        AssertLifted(Host.Menu + "ButtonMorale");
+        Click(Host.Menu + "ButtonMorale");
+        AssertLifted(Host.Menu + "ButtonMorale", false);
+        AssertLifted(Host.Menu + "ButtonARSource");
         Assert.Equal("20002", PlayerPrefs.GetString("CATCH_GUIDE_KEY"));
         Click(Guide + "ButtonNext");
-        AssertLifted(Menu + "ButtonARSource", false);
+        AssertLifted(Host.Menu + "ButtonARSource", false);
         // Step 20003 has no OK button: only the tile goes on.
         Assert.Null(GameObject.Find(Guide + "ButtonNext"));
-        AssertLifted(Tiles + "10001");
-        Click(Tiles + "10001");
+        AssertLifted(Host.Tiles + "10001");
+        Click(Host.Tiles + "10001");
         AssertLifted(Prep + "TextLevelIntroduce");
         Click(Prep + "TextLevelIntroduce");
         AssertLifted(Prep + "ImageBgMorale");
@@ -153,7 +151,7 @@ public class PrepareGuideTests
 
         for (int run = 0; run < 2; run++)
         {
-            Click(Tiles + "10001");
+            Click(Host.Tiles + "10001");
             Click(Prep + "ButtonStart");
             int mark = Host.Log.Length;
             Host.Find("PlatformHelper").SendMessage("Receive_EndLevel", Result);
@@ -162,9 +160,9 @@ public class PrepareGuideTests
             if (run == 0)
             {
                 Assert.Equal("You earned stars! When the Earth energy is full, tap here to visit your planet.", Host.Text(Guide + "GameObjectText/TextDialog"));
-                AssertLifted(Menu + "ButtonARSource");
+                AssertLifted(Host.Menu + "ButtonARSource");
                 Click(Guide + "ButtonNext");
-                AssertLifted(Menu + "ButtonARSource", false);
+                AssertLifted(Host.Menu + "ButtonARSource", false);
             }
             Assert.Null(GameObject.Find("UIRoot/GuideUIView"));
         }

@@ -21,6 +21,8 @@ using Xunit;
 public static class Host
 {
     public const float Frame = 1f / 30;
+    public const string Menu = "UIRoot/MainUIView/MainUI(Clone)/Parent/";
+    public const string Tiles = Menu + "ScrollView/Viewport/Content/SlideObject/GameObjectLevelParent/";
     static readonly StringWriter text = new StringWriter();
     static readonly TextWriter log = TextWriter.Synchronized(text);
     static string petData;
@@ -132,10 +134,7 @@ public static class Host
     /// </summary>
     public static string PetServer(string petId = "1", string token = "T", string pets = null)
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        int port = FreePort();
         petData = Path.Combine(Path.GetTempPath(), "arpet-tests", Guid.NewGuid().ToString("N") + ".json");
         Directory.CreateDirectory(Path.GetDirectoryName(petData));
         if (pets != null)
@@ -144,7 +143,7 @@ public static class Host
         }
         string[] args = { "--port", port.ToString(), "--token", "T", "--data", petData };
         new Thread(() => PetApi.Main(args)) { IsBackground = true }.Start();
-        Environment.SetEnvironmentVariable("STANDIN_URL_MAP", "https://pet-api.example/=http://127.0.0.1:" + port + "/");
+        Map(port);
         Environment.SetEnvironmentVariable("STANDIN_PET_ID", petId);
         Environment.SetEnvironmentVariable("STANDIN_PET_TOKEN", token);
         for (int i = 0; i < 200; i++)
@@ -160,6 +159,21 @@ public static class Host
             }
         }
         return petData;
+    }
+
+    public static int FreePort()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
+    }
+
+    /// <summary>Points the pet API's address at this port on this machine.</summary>
+    public static void Map(int port)
+    {
+        Environment.SetEnvironmentVariable("STANDIN_URL_MAP", "https://pet-api.example/=http://127.0.0.1:" + port + "/");
     }
 
     /// <summary>The stored record of a pet in the stand-in server's file.</summary>
