@@ -161,6 +161,7 @@ public static class Host
         return petData;
     }
 
+    /// <summary>A loopback port that no one listens on now.</summary>
     public static int FreePort()
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
