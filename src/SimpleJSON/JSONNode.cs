@@ -261,22 +261,56 @@ namespace SimpleJSON {
 	// End of JSONData
 
 	/// <summary>
-	/// Stands for a member that is not there. It equals null, reads as empty (its members are
-	/// such nodes too) and writes into it do nothing.
+	/// Stands for a member that is not there yet. It equals null; writing into it (a value, a
+	/// key or an index) creates the node and puts it into the parent under the awaited key.
 	/// </summary>
 	public class JSONLazyCreator : JSONNode {
+		private JSONNode m_Node;
+		private string m_Key;
+
 		public JSONLazyCreator(JSONNode aNode) {
+			m_Node = aNode;
 		}
 
 		public JSONLazyCreator(JSONNode aNode, string aKey) {
+			m_Node = aNode;
+			m_Key = aKey;
+		}
+
+		void Set(JSONNode aVal) {
+			m_Node.Add(m_Key, aVal);
 		}
 
 		public override JSONNode this[int aIndex] {
 			get { return new JSONLazyCreator(this); }
+			set {
+				var tmp = new JSONArray();
+				tmp.Add(null, value);
+				Set(tmp);
+			}
 		}
 
 		public override JSONNode this[string aKey] {
 			get { return new JSONLazyCreator(this, aKey); }
+			set {
+				var tmp = new JSONClass();
+				tmp.Add(aKey, value);
+				Set(tmp);
+			}
+		}
+
+		/// <summary>
+		/// A null key awaits an array, any other key an object.
+		/// </summary>
+		public override void Add(string aKey, JSONNode aItem) {
+			JSONNode tmp = aKey == null ? (JSONNode)new JSONArray() : new JSONClass();
+			tmp.Add(aKey, aItem);
+			Set(tmp);
+		}
+
+		public override string Value {
+			get { return ""; }
+			set { Set(new JSONData(value)); }
 		}
 
 		public override string ToString() { return ""; }

@@ -38,8 +38,10 @@ namespace Tests
             node["new"] = JSON.Parse("{\"deep\":[7]}");
             node["old"] = "y";
             node.Remove("gone");
+            node["home"]["city"] = "Berlin";
+            node["tags"][0] = "cute";
 
-            Assert.Equal("{\"list\":[ 2, \"end\", true ], \"old\":\"y\", \"new\":{\"deep\":[ 7 ]}}", node.ToString());
+            Assert.Equal("{\"list\":[ 2, \"end\", true ], \"old\":\"y\", \"new\":{\"deep\":[ 7 ]}, \"home\":{\"city\":\"Berlin\"}, \"tags\":[ \"cute\" ]}", node.ToString());
         }
 
         [Fact]
