@@ -111,14 +111,14 @@ public class AREarthModelEntry : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns true when both x deltas are negative, when both y deltas are positive, or when both
-    /// x are positive and both y are negative.
+    /// Returns true when both x deltas are negative or both positive, or when both y deltas are
+    /// positive or both negative.
     /// </summary>
     public static bool IsSameDirection(Vector2 v1, Vector2 v2)
     {
         //平移（四象限）          
         if ((v1.x < 0 && v2.x < 0) ||
-            (v1.x > 0 && v2.x > 0 && v1.y < 0 && v2.y < 0) ||
+            (v1.x > 0 && v2.x > 0) || (v1.y < 0 && v2.y < 0) ||
             (v1.y > 0 && v2.y > 0))
         {
             return true;

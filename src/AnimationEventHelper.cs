@@ -39,9 +39,14 @@ public class AnimationEventHelper{
             clip = animator.runtimeAnimatorController.animationClips[0];
         }
         
-        // Events at clip.length fire as the clip ends; each call adds another event, even for a
-        // repeated method.
+        // Events at clip.length fire as the clip ends; a method already there is not added again,
+        // since the clip is shared by every object that plays it.
         aeventDuation.time = clip.length;
+        foreach(var item in clip.events){
+            if(item.functionName == aeventMethod && item.time == clip.length){
+                return;
+            }
+        }
         clip.AddEvent(aeventDuation);
     }
 }

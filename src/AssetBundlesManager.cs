@@ -75,6 +75,7 @@ public class AssetBundlesManager : UpdateCfg
                     {
                         yield return null;
                     }
+                    if (!string.IsNullOrEmpty(w.error)) continue;//读取失败则不拷贝，下次再试
                     string destFile = Application.persistentDataPath + "/" + fileName;
                     if (File.Exists(destFile)) File.Delete(destFile);
                     FileStream fs = File.Create(destFile);

@@ -51,6 +51,7 @@ public class CaptureScreenShot : MonoBehaviour
         texture2D.ReadPixels(new Rect(capx, capy, capwidth, capheight), 0, 0, false);
         texture2D.Apply();
         byte[] bytes = texture2D.EncodeToPNG();
+        Destroy(texture2D);
         Debug.Log("截图：" + Application.dataPath);
         File.WriteAllBytes(mFileName, bytes);
 

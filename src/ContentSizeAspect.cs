@@ -20,7 +20,11 @@ public class ContentSizeAspect : MonoBehaviour
         text.gameObject.GetComponent<ContentSizeFitter>().horizontalFit = ContentSizeFitter.FitMode.PreferredSize;
         text.gameObject.GetComponent<ContentSizeFitter>().verticalFit = ContentSizeFitter.FitMode.PreferredSize;
 
-        ContentImmediate contentImmediate = text.GetComponent<ContentImmediate>() ?? text.gameObject.AddComponent<ContentImmediate>();
+        ContentImmediate contentImmediate = text.GetComponent<ContentImmediate>();
+        if (contentImmediate == null)
+        {
+            contentImmediate = text.gameObject.AddComponent<ContentImmediate>();
+        }
         contentImmediate.GetPreferredSize();
         // Text wider than 680 gets a fixed width of 680 and a fitted height, so it wraps. The
         // second rebuild replaces the height of 100.

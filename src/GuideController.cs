@@ -242,7 +242,7 @@ public class GuideController : SingletonMono<GuideController>
     {
         Debug.Log("FindUI:" + pathName);
         if (pathName == null)
-            yield return null;
+            yield break;
         GameObject go = NewbieGuideSingletion<NewbieGuideManager>.Instance.Find(pathName);
 
 

@@ -210,7 +210,7 @@ public class HttpsController : SingletonMono<HttpsController>
         sendPostRequestTime = 0;
         sendPostHttpMsgType = type;
 
-        WWW www = new WWW(url, form);
+        using WWW www = new WWW(url, form);
         Debug.Log("[Http] Req:" + url + " form:" + form);
         yield return www;
 

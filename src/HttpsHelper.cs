@@ -11,7 +11,7 @@ public class HttpsHelper : SingletonMono<HttpsHelper>
     private FileInfo file;
 
     string urlPath = "http://www........";
-    string localPath = @"D:VR04\ralroro.mp4";
+    string localPath = @"D:\VR04\ralroro.mp4";
     
     string file_SaveUrl = @"D:\test.rar";
 
@@ -20,17 +20,23 @@ public class HttpsHelper : SingletonMono<HttpsHelper>
     {
         HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(url);
         httpWebRequest.Method = "GET";
-        HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-        Stream stream = httpWebResponse.GetResponseStream();
-        FileStream fileStream = new FileStream(localPath, FileMode.OpenOrCreate, FileAccess.Write);
+        using HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
+        using Stream stream = httpWebResponse.GetResponseStream();
+        using FileStream fileStream = new FileStream(localPath, FileMode.Create, FileAccess.Write);
         long length = httpWebResponse.ContentLength;
         long currentNum = 0;
 
         decimal currentProgress = 0;
-        while (currentNum < length)
+        // Without a content length (-1) it reads until the stream ends, as it does when the
+        // connection closes early.
+        while (currentNum < length || length < 0)
         {
             byte[] bytesDataBuffer = new byte[1024];
             int readCount = stream.Read(bytesDataBuffer, 0, bytesDataBuffer.Length);
+            if (readCount == 0)
+            {
+                break;
+            }
             currentNum += readCount;
             fileStream.Write(bytesDataBuffer, 0, readCount);
             if (currentNum % bytesDataBuffer.Length == 0)
@@ -64,11 +70,13 @@ public class HttpsHelper : SingletonMono<HttpsHelper>
     {
         WWW packageFile = new WWW(url);
         yield return packageFile;
-        if (packageFile.isDone)
+        // A failed download keeps the file as it was.
+        if (packageFile.isDone && string.IsNullOrEmpty(packageFile.error))
         {
             byte[] data = packageFile.bytes;
             CreateFile(data);            
         }
+        packageFile.Dispose();
     }
 
     void CreateFile(byte[] bytes)

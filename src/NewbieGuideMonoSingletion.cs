@@ -19,7 +19,7 @@ public abstract class NewbieGuideMonoSingletion<T> : MonoBehaviour where T : New
         instance = (T)this;
     }
 
-    protected virtual void OnDestory() {
+    protected virtual void OnDestroy() {
         instance = null;
     }
 }

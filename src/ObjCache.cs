@@ -63,7 +63,8 @@ public class ObjCache
             mUnused.Remove(t);
             if (t == null)
             {
-                t = GameCore.ResHelper.LoadPrefab(path, true, true);
+                // Destroyed with its scene: the next unused one, or a new one of this type.
+                return GetObj(type);
             }
             else
             {
@@ -80,7 +81,11 @@ public class ObjCache
             AudioClip clip = GameCore.ResHelper.LoadPrefab<AudioClip>(path, true, true);
             t.GetComponent<AudioSource>().clip = clip;
         }
-        t.transform.parent = ScoreRoot.transform;
+        // A scene change may have destroyed the root, as RecycleObj allows for.
+        if (ScoreRoot != null)
+        {
+            t.transform.parent = ScoreRoot.transform;
+        }
         return t;
     }
 

@@ -39,11 +39,16 @@ public class ObjectPool : SingletonMono<ObjectPool>
         }
         else
         {
-            // With neither prefab nor name, the key is empty and creation falls back to
-            // prefabPath.
-            name = string.Empty;
+            // With neither prefab nor name, the key is the clone name of the prefab at prefabPath
+            // (empty without one), and creation falls back to prefabPath.
+            name = prefabPath == null ? string.Empty : prefabPath.Substring(prefabPath.LastIndexOf('/') + 1) + "(Clone)";
         }
         Object temp = null;
+        // Pooled objects that a scene load has destroyed are dropped.
+        while (pool.ContainsKey(name) && pool[name].Count > 0 && pool[name][0] as Object == null)
+        {
+            pool[name].RemoveAt(0);
+        }
         // Reuses the object at index 0, the oldest returned.
         if (pool.ContainsKey(name) && pool[name].Count > 0)
         {

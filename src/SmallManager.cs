@@ -102,6 +102,7 @@ public class LoadAssetBundle : UpdateCfg
                                 System.Reflection.Assembly ass = System.Reflection.Assembly.Load(text.bytes);
 
                                 assemblies[fileName] = ass;
+                                assetBundle.Unload(false);
 
                             }
                         };
@@ -127,6 +128,7 @@ public class LoadAssetBundle : UpdateCfg
                                 System.Reflection.Assembly ass = System.Reflection.Assembly.Load(text.bytes);
 
                                 assemblies[fileName] = ass;
+                                assetBundle.Unload(false);
 
                             }
                         };

@@ -30,8 +30,9 @@ namespace GameCore
 
         protected GameObject Find(string path)
         {
-            // path is relative to myObject, with '/' between child names.
-            return myObject.transform.Find(path).gameObject;// View  要去找 UI控件 等
+            // path is relative to myObject, with '/' between child names; null when no child is there.
+            Transform child = myObject.transform.Find(path);
+            return child != null ? child.gameObject : null;// View  要去找 UI控件 等
         }
 
         protected T GetComponent<T>(string path) where T : UnityEngine.Component

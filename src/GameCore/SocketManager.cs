@@ -100,8 +100,8 @@ namespace GameCore
                 fightClient = new NetClient();
             }
              fightClient.Close();
-            // ConnectEvent is not cleared here, so handlers from earlier calls stay attached,
-            // unlike Connect.
+            // Clears earlier handlers so only the latest connectDelegate is notified, as Connect.
+            fightClient.ConnectEvent = null;
             fightClient.ConnectEvent += connectDelegate;
             fightClient.Connect(host, port);
         }
@@ -126,8 +126,9 @@ namespace GameCore
 
             while (fightClient != null && fightClient.ReceiveMsg()) ;
 
-            // A SocketException is swallowed and ends this frame's flush; if it comes from the
-            // main client, the fight queue waits until next frame.
+            // A SocketException is swallowed and ends this frame's flush; the proto that failed and
+            // those after it stay queued, and if it comes from the main client, the fight queue
+            // waits until next frame.
             try
             {
                 // Protos queued while disconnected stay queued until Connected is true.
@@ -138,13 +139,11 @@ namespace GameCore
                     {
                         list.Add(item);
                     }
-                    // The queue is cleared before sending, so if a send throws partway, the rest
-                    // of the copied list is dropped.
-                    mainProtoList.Clear();
-
+                    // Each proto leaves the queue once it is sent.
                     foreach (var item in list)
                     {
                         mainClient.SendMsg(item);
+                        mainProtoList.Remove(item);
                     }
                 }
 
@@ -155,11 +154,10 @@ namespace GameCore
                     {
                         list.Add(item);
                     }
-                    fightProtoList.Clear();
-
                     foreach (var item in list)
                     {
                         fightClient.SendMsg(item);
+                        fightProtoList.Remove(item);
                     }
                 }
 

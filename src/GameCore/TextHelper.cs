@@ -88,8 +88,8 @@ namespace GameCore
                 // A missing asset makes textAsset null and throws here.
                 string modeCon = textAsset.text;
 
-                // Splits on '\n' only; a trailing '\r' is removed by Trim. A trailing newline
-                // gives an empty last line, which fails the check below.
+                // Splits on '\n' only; a trailing '\r' is removed by Trim. Blank lines, such as
+                // the one after a trailing newline, are skipped.
                 string[] modeLines = modeCon.Split('\n');
 
 
@@ -97,9 +97,13 @@ namespace GameCore
                 TextFile newTextFile = new TextFile();
                 for (int j = 0; j < modeLines.Length; j++)
                 {
-                    // The key is the text before the first '=' and the value stops at the second,
-                    // e.g. "a=b=c" gives key "a", value "b".
-                    string[] modedata = modeLines[j].Split('=');
+                    if (modeLines[j].Trim().Length == 0)
+                    {
+                        continue;
+                    }
+                    // The key is the text before the first '=' and the value is the rest,
+                    // e.g. "a=b=c" gives key "a", value "b=c".
+                    string[] modedata = modeLines[j].Split(new char[] { '=' }, 2);
                     if (modedata.Length < 2)
                     {
                         Debuger.Error("内容格式有误{0}",modeLines[j]);

@@ -151,8 +151,7 @@ namespace GameCore
         }
 
         /// <summary>
-        /// Removes non-continued tickers one by one, then clears the list anyway, so continued
-        /// tickers are dropped too, just without being returned to the factory.
+        /// Removes non-continued tickers one by one; continued tickers stay.
         /// </summary>
         public void ClearTicker()
         {
@@ -161,7 +160,7 @@ namespace GameCore
                 Ticker ticker = tickerMapping[i - 1];
                 if (ticker == null)
                 {
-                    // A null entry stops the loop early and skips the final Clear.
+                    // A null entry stops the loop early.
                     return;
                 }
                 if (!ticker.Continued)
@@ -169,7 +168,6 @@ namespace GameCore
                     RemoveTicker(ticker);
                 }
             }
-            tickerMapping.Clear();
         }
 
         /// <summary>
@@ -198,7 +196,10 @@ namespace GameCore
                     if (polledTime - ticker.CurrentTime - ticker.StopTime >= ticker.CountdownTime)
                     {
                         TickerHandler handler = ticker.Handler;
-                        handler();
+                        if (handler != null)
+                        {
+                            handler();
+                        }
                         ticker.Count -= 1;
                         if (ticker.Count == 0)
                         {

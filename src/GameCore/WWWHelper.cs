@@ -14,7 +14,7 @@ namespace GameCore
 
 		/// <summary>
 		/// Loads from persistentDataPath/path.assetbundle unless cache is set, then hands an
-		/// instantiated copy to the handler and also yields it.
+		/// instantiated copy (null when nothing loaded) to the handler and also yields it.
 		/// </summary>
 		public static IEnumerator Load <T>(string path, string name,AssetLoadHandler<T> handler,bool cache = false) where T : UnityEngine.Object
 		{
@@ -28,17 +28,22 @@ namespace GameCore
 					Debuger.Debug(www.progress.ToString());
 					yield return www;
 					
-					// An error is only logged; execution still reads assetBundle afterwards.
+					// An error is logged and leaves assetBundle null, so nothing is loaded.
 					if (www.error != null)
 					{
 						Debuger.Error(www.error);
 					}
-					t = www.assetBundle.LoadAsset<T>(name);
+					AssetBundle assetBundle = www.assetBundle;
+					if (assetBundle != null)
+					{
+						t = assetBundle.LoadAsset<T>(name);
+						assetBundle.Unload(false);
+					}
 				}
             }
 			if (t == null)
 				Debuger.Error ("load assetBundle fail! name={0}", name);
-			T instance = UnityEngine.Object.Instantiate<T> (t);
+			T instance = t == null ? null : UnityEngine.Object.Instantiate<T> (t);
 
 			handler (instance);
 

@@ -42,6 +42,8 @@ public class AnimationTests
         // No clip name: the first clip; a name: that clip.
         AnimationEventHelper.AddLastFrameEvent<EventTemplate>(animator, "ClipEvent");
         AnimationEventHelper.AddLastFrameEvent<EventTemplate>(animator, "run", "ClipEvent");
+        // A repeated call (another object with the same clips) adds no second event.
+        AnimationEventHelper.AddLastFrameEvent<EventTemplate>(animator, "ClipEvent");
         Assert.Equal(1f, idle.events.Single().time);
         Assert.Equal(0.5f, run.events.Single().time);
         var counts = new List<int>();

@@ -196,6 +196,12 @@ public class UiComponentTests
         StandIn.SetTouches(Finger(0, 70, 105, -30, 5), Finger(1, 180, 108, -20, 8));
         Host.Frames(1);
         Assert.Equal(new Vector3(-30f / 334, 5f / 334, 0), model.position);
+        // Straight right, then straight down.
+        StandIn.SetTouches(Finger(0, 100, 105, 30, 0), Finger(1, 200, 108, 20, 0));
+        Host.Frames(1);
+        StandIn.SetTouches(Finger(0, 100, 95, 0, -10), Finger(1, 200, 98, 0, -10));
+        Host.Frames(1);
+        Assert.True(new Vector3(-10f / 334, -5f / 334, 0) == model.position);
     }
 
     [Fact]

@@ -58,10 +58,11 @@ public class ConfigTextTests
         Host.Fresh();
         TextHelper.Instance.LoadAllText("Tests/Text", typeof(NoticeCfg));
         TextFile sys = TextHelper.Instance.GetTextFile(EDynamicTextID.Sys);
-        // A later duplicate wins, spaces and '\r' are trimmed, a value stops at a second '='.
+        // A later duplicate wins, spaces and '\r' are trimmed, a value keeps a second '='.
         Assert.Equal("Pet Rex has 3 stars", sys.GetText("title", "Rex", 3));
-        Assert.Equal("a", sys.GetText("url"));
+        Assert.Equal("a=b", sys.GetText("url"));
         Assert.Null(sys.GetText("nope"));
+        // Socket.txt ends with a newline: the blank line after it is skipped.
         Assert.Equal("Connection lost", TextHelper.Instance.GetTextFile((int)NoticeCfg.Socket).GetText("lost"));
     }
 

@@ -23,6 +23,10 @@ public class HelperTests
             HttpsHelper.Instance.DownFileByWWW("file://" + Path.Combine(dir, "a.bin"));
             Assert.True(Host.RunUntil(() => File.Exists(saved)));
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(saved));
+            // A failed download keeps the file.
+            HttpsHelper.Instance.DownFileByWWW("file://" + Path.Combine(dir, "missing.bin"));
+            Host.Run(1);
+            Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(saved));
             Host.PetServer();
             HttpsHelper.Instance.DownFileByWWW("https://pet-api.example/index.php?s=Pet.GetPet");
             Assert.True(Host.RunUntil(() => File.ReadAllText(saved) == "{\"ret\":401,\"data\":false}"));

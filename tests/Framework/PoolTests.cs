@@ -47,9 +47,11 @@ public class PoolTests
         Assert.Equal((true, at), (go.activeSelf, go.transform.position));
         Assert.Null(ObjectPool.Instance.Get(at, Quaternion.identity, prefabName: "Mask"));
         ObjectPool.Instance.ReturnStorage(go);
-        // A path alone gives no key, so it always makes a new object.
+        // A path alone keys by the clone name of the prefab there.
+        Assert.Same(go, ObjectPool.Instance.Get(at, Quaternion.identity, prefabPath: "UI/Common/Mask"));
         var byPath = (GameObject)ObjectPool.Instance.Get(at, Quaternion.identity, prefabPath: "UI/Common/Mask");
         Assert.NotSame(go, byPath);
+        ObjectPool.Instance.ReturnStorage(go);
         ObjectPool.Instance.WaitToReturn(byPath, 2);
         Host.Run(1.5f);
         Assert.True(byPath.activeSelf);
@@ -61,6 +63,13 @@ public class PoolTests
         ObjectPool.Instance.ReturnStorage(go);
         Assert.Same(byPath, ObjectPool.Instance.Get(at, Quaternion.identity, prefab));
         Assert.NotSame(go, ObjectPool.Instance.Get(at, Quaternion.identity, prefab));
+
+        // Objects pooled before a scene load are gone after it: Get makes a new one.
+        ObjectPool.Instance.ReturnStorage(byPath);
+        StandIn.RegisterScene("Next", () => { });
+        Host.Start("Next");
+        var made = (GameObject)ObjectPool.Instance.Get(at, Quaternion.identity, prefab);
+        Assert.True(made != null && made.activeSelf);
     }
 
     [Fact]
@@ -89,6 +98,14 @@ public class PoolTests
         ObjCache.ClearAllCache();
         Host.Frames(1);
         Assert.True(sound == null && more != null);
+
+        // A scene load destroys the roots and what they keep: GetObj makes new ones in the scene.
+        var masks = new ObjCache("UI/Common/Mask", 1);
+        var pops = new ObjCache("Musics/pop", 1, "Audio");
+        StandIn.RegisterScene("Next", () => { });
+        Host.Start("Next");
+        Assert.Same(masks.GetObj(), GameObject.Find("Mask(Clone)"));
+        Assert.Equal("pop(Clone)", pops.GetObj("Audio").GetComponent<AudioSource>().clip.name);
     }
 
     [Fact]

@@ -16,6 +16,8 @@ public class TimerTests
         int fired = 0, other = 0;
         TimeHelper.Instance.AddTicker(1, 3, true, () => fired++);
         Ticker removed = TimeHelper.Instance.AddTicker(1, 5, false, () => other++);
+        // A ticker without a handler counts down too, and the others still fire.
+        TimeHelper.Instance.AddTicker(1, 1, true, null);
         Host.Frames(1);
         Assert.Equal(1, fired);
         Host.Run(1.5f);
@@ -46,7 +48,7 @@ public class TimerTests
     }
 
     [Fact]
-    public void ResetTimeRestartsTheCountdownAndClearTickerDropsContinuedOnesToo()
+    public void ResetTimeRestartsTheCountdownAndClearTickerKeepsContinuedOnes()
     {
         Host.Fresh();
         Host.StartToMenu();
@@ -60,7 +62,7 @@ public class TimerTests
         Assert.Equal(1, fired);
         TimeHelper.Instance.AddTicker(1, 0, false, () => fired++, true);
         TimeHelper.Instance.ClearTicker();
-        Host.Run(3);
-        Assert.Equal((1, 0), (fired, TimeHelper.Instance.MapCount()));
+        Host.Run(3.1f);
+        Assert.Equal((4, 1), (fired, TimeHelper.Instance.MapCount()));
     }
 }

@@ -47,6 +47,16 @@ public class AssetTests
         Assert.Same(GameObject.Find("Pet(Clone)"), got.Single(g => g.name == "Pet(Clone)"));
         Assert.Same(GameObject.Find("MyPrefabs(Clone)"), got.Single(g => g.name == "MyPrefabs(Clone)"));
         Assert.NotNull(ResCacheManager.Instance.Get<GameObject>(MyPrefabs, false));
+
+        // The bundle was unloaded, so it loads again; a missing bundle or asset hands over null.
+        var again = new List<string>();
+        foreach (var (path, name) in new[] { ("Pets", "Pet"), ("NoBundle", "Pet"), ("Pets", "NoAsset") })
+        {
+            int before = again.Count;
+            runner.StartCoroutine(WWWHelper.LoadPrefab(path, name, go => again.Add(go == null ? null : go.name)));
+            Assert.True(Host.RunUntil(() => again.Count > before), Host.Log);
+        }
+        Assert.Equal(new[] { "Pet(Clone)", null, null }, again);
     }
 
     /// <summary>A bundle is copied from the streaming assets once; PlayerPrefs remembers it.</summary>

@@ -13,6 +13,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using Xunit;
 
@@ -143,6 +144,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ProtosOfAFailedSendStayQueuedForTheNextConnection()
+        {
+            ConnectMain();
+            // The socket breaks under the client, which still counts as connected: the send fails.
+            object client = typeof(SocketManager).GetField("mainClient", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager);
+            var tcp = (TcpClient)typeof(NetClient).GetField("client", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(client);
+            tcp.Client.Shutdown(SocketShutdown.Send);
+            manager.SendProto(new PlayerLoginRequestProto { playerName = "ab", pwd = "" });
+            manager.SendProto(new PlayerQuickRegistRequestProto());
+            manager.Update();
+
+            ConnectMain();
+            Assert.Equal(Frame(9000, 0, 2, (byte)'a', (byte)'b', 0, 0), ReadFrame(peer));
+            Assert.Equal(Frame(9001), ReadFrame(peer));
+        }
+
+        [Fact]
         public void PeerReplyReachesModelHandlerOnUpdateThread()
         {
             GameModel<LoginModel>.Instance.OnRegister();
@@ -228,7 +246,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ConnectFightKeepsEarlierHandlersWhileConnectReplacesThem()
+        public void ConnectAndConnectFightReplaceEarlierHandlers()
         {
             var mainEvents = new List<string>();
             var fightEvents = new List<string>();
@@ -244,10 +262,10 @@ namespace Tests
             UpdateUntil(() => fightEvents.Count == 1);
             manager.ConnectFight("127.0.0.1", Port, ok => fightEvents.Add("second"));
             NetworkStream fightPeer = Accept();
-            UpdateUntil(() => fightEvents.Count == 3);
+            UpdateUntil(() => fightEvents.Count == 2);
 
             Assert.Equal(new[] { "first", "second" }, mainEvents);
-            Assert.Equal(new[] { "first", "first", "second" }, fightEvents);
+            Assert.Equal(new[] { "first", "second" }, fightEvents);
             manager.SendFightProto(new PlayerQuickRegistRequestProto());
             manager.Update();
             Assert.Equal(Frame(9001), ReadFrame(fightPeer));

@@ -171,6 +171,7 @@ namespace UnityEngine
             Time.Reset();
             Input.Clear();
             Resources.cache.Clear();
+            AssetBundle.open.Clear();
             PlayerPrefs.prefs = null;
         }
     }

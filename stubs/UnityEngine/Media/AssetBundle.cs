@@ -11,14 +11,22 @@ namespace UnityEngine
     {
         Dictionary<string, byte[]> entries;
         readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+        /// <summary>Names of the bundles loaded and not yet unloaded.</summary>
+        internal static readonly HashSet<string> open = new HashSet<string>();
 
         AssetBundle() { }
 
         /// <summary>
-        /// The bundle in these bytes, or null (with an error logged) when they are no bundle.
+        /// The bundle in these bytes, or null (with an error logged) when they are no bundle or a
+        /// bundle of that name is loaded and not unloaded.
         /// </summary>
         internal static AssetBundle FromBytes(byte[] data, string name)
         {
+            if (open.Contains(name))
+            {
+                Debug.LogError("The AssetBundle '" + name + "' can't be loaded because another AssetBundle with the same files is already loaded.");
+                return null;
+            }
             try
             {
                 using var zip = new ZipArchive(new MemoryStream(data), ZipArchiveMode.Read);
@@ -30,6 +38,7 @@ namespace UnityEngine
                     s.CopyTo(m);
                     bundle.entries[e.FullName] = m.ToArray();
                 }
+                open.Add(name);
                 return bundle;
             }
             catch (InvalidDataException)
@@ -67,6 +76,7 @@ namespace UnityEngine
         public void Unload(bool unloadAllLoadedObjects)
         {
             if (unloadAllLoadedObjects) foreach (var o in loaded.Values) DestroyImmediate(o, true);
+            if (entries != null) open.Remove(name);
             entries = null;
             loaded.Clear();
             DestroyImmediate(this, true);
