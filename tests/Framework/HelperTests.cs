@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using GameCore;
 using GameString;
 using UnityEngine;
@@ -25,7 +26,9 @@ public class HelperTests
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(saved));
             // A failed download keeps the file.
             HttpsHelper.Instance.DownFileByWWW("file://" + Path.Combine(dir, "missing.bin"));
-            Host.Run(1);
+            // The read fails in real time; the frames after it let the coroutine end.
+            Thread.Sleep(300);
+            Host.Frames(2);
             Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(saved));
             Host.PetServer();
             HttpsHelper.Instance.DownFileByWWW("https://pet-api.example/index.php?s=Pet.GetPet");
