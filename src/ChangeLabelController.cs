@@ -11,7 +11,7 @@ public class ChangeLabelController : MonoBehaviour
 
     void AddPerfab(GameObject btnPrefabs)
     {
-        GameObject go = GameObject.Instantiate(btnPrefabs) as GameObject;
+        GameObject go = GameObject.Instantiate(btnPrefabs);
 
         Vector3 temp = go.transform.localScale;
 

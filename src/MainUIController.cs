@@ -274,7 +274,7 @@ public class MainUIController : GameController<MainUIController>
     /// </summary>
     public void Send_GoToLevel(string level)
     {
-        SingletonMono<PlatformHelper>.Instance.Send_GoToLevel(level.ToString());
+        SingletonMono<PlatformHelper>.Instance.Send_GoToLevel(level);
     }
 
     /// <summary>

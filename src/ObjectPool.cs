@@ -63,7 +63,7 @@ public class ObjectPool : SingletonMono<ObjectPool>
         {
             if (prefab)
             {
-                temp = Instantiate(prefab, position, quaternion) as GameObject;
+                temp = Instantiate(prefab, position, quaternion);
             }
             else if (prefabPath != null)
             {

@@ -58,7 +58,7 @@ public abstract partial class SingletonMono<T> : MonoBehaviour where T: Singleto
             T t = GameObject.FindObjectOfType<T>();
             if (t != null)
             {
-                _instance = t as T;
+                _instance = t;
                 return;
             }
             /*最后创建一个新对象*/

@@ -41,7 +41,7 @@ namespace ActivityProto
             get
             {
                 // Server push for the login activity. It has no matching request id.
-                return (int)20500;
+                return 20500;
             }
         }
     }
@@ -58,7 +58,7 @@ namespace ActivityProto
             get
             {
                 // Sent with no payload. The server answers with id 20501.
-                return (int)20001;
+                return 20001;
             }
         }
     }
@@ -77,7 +77,7 @@ namespace ActivityProto
         {
             get
             {
-                return (int)20501;
+                return 20501;
             }
         }
     }
@@ -97,7 +97,7 @@ namespace ActivityProto
             get
             {
                 // Push about the recharge reward. isGet reports whether it has been collected.
-                return (int)20505;
+                return 20505;
             }
         }
     }
@@ -114,7 +114,7 @@ namespace ActivityProto
             get
             {
                 // No payload. The reply is GetRechargeResponseProto, id 20506.
-                return (int)20006;
+                return 20006;
             }
         }
     }
@@ -133,7 +133,7 @@ namespace ActivityProto
         {
             get
             {
-                return (int)20506;
+                return 20506;
             }
         }
     }
@@ -180,7 +180,7 @@ namespace AircraftProto
             get
             {
                 // Full aircraft list pushed by the server. currentId names the selected entry.
-                return (int)15500;
+                return 15500;
             }
         }
     }
@@ -199,7 +199,7 @@ namespace AircraftProto
         {
             get
             {
-                return (int)15001;
+                return 15001;
             }
         }
     }
@@ -225,7 +225,7 @@ namespace AircraftProto
             get
             {
                 // Reply to UnlockAircraftRequestProto, id 15001.
-                return (int)15501;
+                return 15501;
             }
         }
     }
@@ -244,7 +244,7 @@ namespace AircraftProto
         {
             get
             {
-                return (int)15002;
+                return 15002;
             }
         }
     }
@@ -267,7 +267,7 @@ namespace AircraftProto
             get
             {
                 // Reply to SetCurrentAircraftRequestProto, id 15002.
-                return (int)15502;
+                return 15502;
             }
         }
     }
@@ -286,7 +286,7 @@ namespace AircraftProto
         {
             get
             {
-                return (int)15003;
+                return 15003;
             }
         }
     }
@@ -315,7 +315,7 @@ namespace AircraftProto
             get
             {
                 // Push that follows UpdateAircraftRequestProto, id 15003.
-                return (int)15503;
+                return 15503;
             }
         }
     }
@@ -362,7 +362,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12000;
+                return 12000;
             }
         }
     }
@@ -381,7 +381,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12500;
+                return 12500;
             }
         }
     }
@@ -397,7 +397,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12001;
+                return 12001;
             }
         }
     }
@@ -420,7 +420,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12501;
+                return 12501;
             }
         }
     }
@@ -502,7 +502,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12003;
+                return 12003;
             }
         }
     }
@@ -524,7 +524,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12503;
+                return 12503;
             }
         }
     }
@@ -543,7 +543,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12004;
+                return 12004;
             }
         }
     }
@@ -565,7 +565,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12504;
+                return 12504;
             }
         }
     }
@@ -588,7 +588,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12005;
+                return 12005;
             }
         }
     }
@@ -614,7 +614,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12505;
+                return 12505;
             }
         }
     }
@@ -636,7 +636,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12006;
+                return 12006;
             }
         }
     }
@@ -655,7 +655,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12506;
+                return 12506;
             }
         }
     }
@@ -671,7 +671,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12007;
+                return 12007;
             }
         }
     }
@@ -693,7 +693,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12507;
+                return 12507;
             }
         }
     }
@@ -718,7 +718,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12008;
+                return 12008;
             }
         }
     }
@@ -746,7 +746,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12508;
+                return 12508;
             }
         }
     }
@@ -762,7 +762,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12009;
+                return 12009;
             }
         }
     }
@@ -784,7 +784,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12509;
+                return 12509;
             }
         }
     }
@@ -807,7 +807,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12010;
+                return 12010;
             }
         }
     }
@@ -829,7 +829,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12510;
+                return 12510;
             }
         }
     }
@@ -851,7 +851,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12011;
+                return 12011;
             }
         }
     }
@@ -881,7 +881,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12511;
+                return 12511;
             }
         }
     }
@@ -897,7 +897,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12012;
+                return 12012;
             }
         }
     }
@@ -919,7 +919,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12013;
+                return 12013;
             }
         }
     }
@@ -939,7 +939,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12513;
+                return 12513;
             }
         }
     }
@@ -964,7 +964,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12514;
+                return 12514;
             }
         }
     }
@@ -986,7 +986,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12515;
+                return 12515;
             }
         }
     }
@@ -1002,7 +1002,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12016;
+                return 12016;
             }
         }
     }
@@ -1024,7 +1024,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12516;
+                return 12516;
             }
         }
     }
@@ -1043,7 +1043,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12517;
+                return 12517;
             }
         }
     }
@@ -1066,7 +1066,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12018;
+                return 12018;
             }
         }
     }
@@ -1085,7 +1085,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12518;
+                return 12518;
             }
         }
     }
@@ -1110,7 +1110,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12019;
+                return 12019;
             }
         }
     }
@@ -1131,7 +1131,7 @@ namespace BattleProto
         {
             get
             {
-                return (int)12519;
+                return 12519;
             }
         }
     }
@@ -1223,7 +1223,7 @@ namespace CharacterProto
         {
             get
             {
-                return (int)14500;
+                return 14500;
             }
         }
     }
@@ -1242,7 +1242,7 @@ namespace CharacterProto
         {
             get
             {
-                return (int)14001;
+                return 14001;
             }
         }
     }
@@ -1269,7 +1269,7 @@ namespace CharacterProto
         {
             get
             {
-                return (int)14501;
+                return 14501;
             }
         }
     }
@@ -1288,7 +1288,7 @@ namespace CharacterProto
         {
             get
             {
-                return (int)14002;
+                return 14002;
             }
         }
     }
@@ -1310,7 +1310,7 @@ namespace CharacterProto
         {
             get
             {
-                return (int)14502;
+                return 14502;
             }
         }
     }
@@ -1329,7 +1329,7 @@ namespace CharacterProto
         {
             get
             {
-                return (int)14003;
+                return 14003;
             }
         }
     }
@@ -1357,7 +1357,7 @@ namespace CharacterProto
         {
             get
             {
-                return (int)14503;
+                return 14503;
             }
         }
     }
@@ -1395,7 +1395,7 @@ namespace CommonProto
         {
             get
             {
-                return (int)30500;
+                return 30500;
             }
         }
     }
@@ -1414,7 +1414,7 @@ namespace CommonProto
         {
             get
             {
-                return (int)30501;
+                return 30501;
             }
         }
     }
@@ -1483,7 +1483,7 @@ namespace CurrencyProto
         {
             get
             {
-                return (int)17500;
+                return 17500;
             }
         }
     }
@@ -1501,7 +1501,7 @@ namespace CurrencyProto
         {
             get
             {
-                return (int)17501;
+                return 17501;
             }
         }
     }
@@ -1542,7 +1542,7 @@ namespace DemoProto
         {
             get
             {
-                return (int)12345;
+                return 12345;
             }
         }
     }
@@ -1568,7 +1568,7 @@ namespace DemoProto
         {
             get
             {
-                return (int)22222;
+                return 22222;
             }
         }
     }
@@ -1669,7 +1669,7 @@ namespace EmailProto
         {
             get
             {
-                return (int)21500;
+                return 21500;
             }
         }
     }
@@ -1688,7 +1688,7 @@ namespace EmailProto
         {
             get
             {
-                return (int)21001;
+                return 21001;
             }
         }
     }
@@ -1707,7 +1707,7 @@ namespace EmailProto
         {
             get
             {
-                return (int)21002;
+                return 21002;
             }
         }
     }
@@ -1728,7 +1728,7 @@ namespace EmailProto
         {
             get
             {
-                return (int)21502;
+                return 21502;
             }
         }
     }
@@ -1747,7 +1747,7 @@ namespace EmailProto
         {
             get
             {
-                return (int)21503;
+                return 21503;
             }
         }
     }
@@ -1766,7 +1766,7 @@ namespace EmailProto
         {
             get
             {
-                return (int)21504;
+                return 21504;
             }
         }
     }
@@ -1831,7 +1831,7 @@ namespace GameLevelProto
         {
             get
             {
-                return (int)13001;
+                return 13001;
             }
         }
     }
@@ -1850,7 +1850,7 @@ namespace GameLevelProto
         {
             get
             {
-                return (int)13501;
+                return 13501;
             }
         }
     }
@@ -1869,7 +1869,7 @@ namespace GameLevelProto
         {
             get
             {
-                return (int)13502;
+                return 13502;
             }
         }
     }
@@ -1888,7 +1888,7 @@ namespace GameLevelProto
         {
             get
             {
-                return (int)13002;
+                return 13002;
             }
         }
     }
@@ -1913,7 +1913,7 @@ namespace GameLevelProto
         {
             get
             {
-                return (int)13503;
+                return 13503;
             }
         }
     }
@@ -1932,7 +1932,7 @@ namespace GameLevelProto
         {
             get
             {
-                return (int)13504;
+                return 13504;
             }
         }
     }
@@ -1951,7 +1951,7 @@ namespace GameLevelProto
         {
             get
             {
-                return (int)13005;
+                return 13005;
             }
         }
     }
@@ -1973,7 +1973,7 @@ namespace GameLevelProto
         {
             get
             {
-                return (int)13505;
+                return 13505;
             }
         }
     }
@@ -2044,7 +2044,7 @@ namespace PackageProtos
         {
             get
             {
-                return (int)16501;
+                return 16501;
             }
         }
     }

@@ -113,7 +113,7 @@ namespace GameCore
                 rt.anchorMax = new Vector2(1, 1);
                 rt.sizeDelta = Vector2.zero;
                 rt.anchoredPosition = Vector2.zero;
-                myRoot.name = (this.GetType()).Name;
+                myRoot.name = this.GetType().Name;
             }
             return myRoot;
         }
