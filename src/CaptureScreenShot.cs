@@ -73,7 +73,7 @@ public class CaptureScreenShot : MonoBehaviour
         RenderTexture mRender = new RenderTexture((int)mRect.width, (int)mRect.height, 0);
         mCamera.targetTexture = mRender;
         mCamera.Render();
-        RenderTexture.active = mRender; ;
+        RenderTexture.active = mRender;
         Texture2D mTexture = new Texture2D((int)mRect.width, (int)mRect.height, TextureFormat.RGB24, false);
         mTexture.ReadPixels(mRect, 0, 0);
         mTexture.Apply();

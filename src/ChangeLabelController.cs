@@ -5,8 +5,7 @@ public class ChangeLabelController : MonoBehaviour
 {
     void Start()
     {
-        string temp = "Prefabs/MyPrefabs";
-        this.StartCoroutine(AssetBundlesManager.Instance.GetObj<GameObject>(ABName.Prefabs, temp, AddPerfab));
+        this.StartCoroutine(AssetBundlesManager.Instance.GetObj<GameObject>(ABName.Prefabs, "Prefabs/MyPrefabs", AddPerfab));
     }
 
     void AddPerfab(GameObject btnPrefabs)

@@ -16,8 +16,7 @@ public class GradientTopToBottom : BaseMeshEffect
         List<UIVertex> vertexList = new List<UIVertex>();
         vh.GetUIVertexStream(vertexList);
 
-        int count = vertexList.Count;
-        ApplyGradient(vertexList, 0, count);
+        ApplyGradient(vertexList, 0, vertexList.Count);
 
         // The stream holds one vertex per triangle corner, so it is rebuilt as a triangle stream
         // and not as indexed quads.

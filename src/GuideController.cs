@@ -157,8 +157,6 @@ public class GuideController : SingletonMono<GuideController>
         if (tempHighGo != null)
         {
 
-            graphicRaycaster = null;
-            canvas = null;
             graphicRaycaster = tempHighGo.GetComponent<GraphicRaycaster>();
             canvas = tempHighGo.GetComponent<Canvas>();
             if (graphicRaycaster != null)
@@ -184,8 +182,6 @@ public class GuideController : SingletonMono<GuideController>
             EventTriggerListener.GetListener(tempGuideNextBtnGo).onPointerClick -= CancelHightLight;
         }
 
-        graphicRaycaster = null;
-        canvas = null;
         graphicRaycaster = go.GetComponent<GraphicRaycaster>();
         canvas = go.GetComponent<Canvas>();
         if (graphicRaycaster != null)

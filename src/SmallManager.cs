@@ -66,8 +66,7 @@ public class LoadAssetBundle : UpdateCfg
         //根据存储AB包信息的字典文件把dll的assembly存储在程序集字典中
         yield return StartCoroutine(DownloadAssetBundle());
         yield return StartCoroutine(BufferDllResources());
-        int done = 1;
-        Done = done == 1 ? true : false;
+        Done = true;
         yield return Done;
     }
 

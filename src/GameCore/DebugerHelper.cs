@@ -11,8 +11,7 @@ namespace GameCore
         /// </summary>
         public static Debuger GetLogger(string name)
         {
-            Debuger logger = null;
-            return logger;
+            return null;
         }
 
     }

@@ -81,7 +81,6 @@ namespace GameCore
             mask = ResHelper.LoadPrefab("UI/Common/Mask",false);
             if (clickOutSideAndClose)
             {
-                btnMask = null;
                 btnMask = mask.GetComponent<Button>();
                 if (btnMask)
                 {
@@ -167,7 +166,6 @@ namespace GameCore
         /// </summary>
         void SetCanvasOrder()
         {
-            canvas = null;
             canvas= gameObject.GetComponent<Canvas>();
             if(canvas == null)
             {
@@ -180,8 +178,6 @@ namespace GameCore
                 canvas.overrideSorting = true;
                 canvas.sortingOrder = order;
             }
-
-            graphicRaycaster = null;
 
             graphicRaycaster = gameObject.GetComponent<GraphicRaycaster>();
 
@@ -282,12 +278,9 @@ namespace GameCore
         {
             float designWidth = 2208;
             float designHeight = 1242;
-            float screenWidth = 0;
-            float screenHeight = 0;
+            float screenWidth = Screen.width;
+            float screenHeight = Screen.height;
             float widtAspect = 0;
-
-            screenWidth = Screen.width;
-            screenHeight = Screen.height;
 
     
             float designAspect = designWidth / designHeight;

@@ -69,7 +69,6 @@ namespace GameCore
                 AddElement(10);
                 t = element.Value;
             }
-            t = element.Value;
             element.Value = default(T);
 
             if (element.Next != null)

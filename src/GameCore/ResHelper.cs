@@ -35,8 +35,7 @@ namespace GameCore
                 Debuger.Error("load json config file fail! path={0}", path);
                 return null;
             }
-            var json = LitJson.JsonMapper.ToObject<List<TT>>(textAsset.text);
-            return json;
+            return LitJson.JsonMapper.ToObject<List<TT>>(textAsset.text);
         }
         /// <summary>
         /// On a cache miss or when cache is false, falls back to Resources.Load. Instantiate true
@@ -57,8 +56,7 @@ namespace GameCore
 
             if (Instantiate && prefab != null)
             {
-                T obj = UnityEngine.Object.Instantiate(prefab);
-                return obj;
+                return UnityEngine.Object.Instantiate(prefab);
             }
             if ( prefab != null)
             {
@@ -95,7 +93,6 @@ namespace GameCore
         /// </summary>
         public static Sprite LoadSprite(string name)
         {
-            loadSpriteGo = null;
             loadSpriteGo = LoadPrefab<GameObject>("AtlasSprite/" + name, false, false);
             if (loadSpriteGo == null)
             {

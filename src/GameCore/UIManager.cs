@@ -95,11 +95,9 @@ namespace GameCore
                 return;
             }
 
-            List<GameView> list = null;
-            list = uiAllList;
             // Only views in the stack are handled; the removed view is remembered so RemoveAllView
             // can destroy it later.
-            if (list.Remove(view))
+            if (uiAllList.Remove(view))
             {
                 if (!cacheList.ContainsKey(view))
                 {
