@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class AREarthController : GameController<AREarthController>
 {
-    private static TextFile textFile = TextHelper.Instance.GetTextFile(2);
+    private static TextFile textFile = TextHelper.Instance.GetTextFile(EDynamicTextID.Sys);
 
     public GameObject objectTarget;
     public Camera objCamera;

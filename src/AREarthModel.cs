@@ -6,7 +6,7 @@ public class AREarthModel : GameModel<AREarthModel>
     /// The model has no config and no proto handlers; it only holds currentState between scenes.
     /// </summary>
     private static Debuger logger = DebugerHelper.GetLogger("AREarthModel");
-    private static TextFile textFile = TextHelper.Instance.GetTextFile(2);
+    private static TextFile textFile = TextHelper.Instance.GetTextFile(EDynamicTextID.Sys);
 
     //当前要加载的模型阶段
     public int currentState;

@@ -57,7 +57,7 @@ public class HttpsController : SingletonMono<HttpsController>
     public void SigleSend(SigleMsgType type, int value)
     {
         Debug.Log(string.Empty + "SigleSend:" + type + " value:" + value);
-        string url = "https://pet-api.example/index.php?s=" + "Pet.Update";
+        string url = URL_HEADER + "Pet.Update";
         WWWForm form = new WWWForm();
         form.AddField("petid", SingletonMono<PlatformHelper>.Instance.TokenID);
         form.AddField("token", SingletonMono<PlatformHelper>.Instance.Token);
@@ -122,7 +122,7 @@ public class HttpsController : SingletonMono<HttpsController>
     /// </summary>
     public void PullData()
     {
-        string url = "https://pet-api.example/index.php?s=" + "Pet.GetPet";
+        string url = URL_HEADER + "Pet.GetPet";
         WWWForm form = new WWWForm();
         form.AddField("petid", SingletonMono<PlatformHelper>.Instance.TokenID);
         form.AddField("token", SingletonMono<PlatformHelper>.Instance.Token);
@@ -139,7 +139,7 @@ public class HttpsController : SingletonMono<HttpsController>
             starts += startsList[i].ToString();
         }
         Debug.Log("PushData:" + starts + " ,currentLevel:" + currentLevel + "hadOpenLevel:" + hadOpenLevel + ",hadUnlockLevel" + hadUnlockLevel);
-        string url = "https://pet-api.example/index.php?s=" + "Pet.Update";
+        string url = URL_HEADER + "Pet.Update";
         WWWForm form = new WWWForm();
         form.AddField("petid", SingletonMono<PlatformHelper>.Instance.TokenID);
         form.AddField("token", SingletonMono<PlatformHelper>.Instance.Token);

@@ -6,7 +6,7 @@ using MVC;
 
 public class MainUIController : GameController<MainUIController>
 {
-    static TextFile textFile = TextHelper.Instance.GetTextFile(2);
+    static TextFile textFile = TextHelper.Instance.GetTextFile(EDynamicTextID.Sys);
 
     public bool isUnitySceneToMainUIScene = false;//：是否第一次从Unity场景跳转到展示UI场景
 

@@ -4,7 +4,7 @@ using GameCore;
 public class MainUIModel : GameModel<MainUIModel>
 {
     static Debuger logger = DebugerHelper.GetLogger("MainModel");
-    static TextFile textFile = TextHelper.Instance.GetTextFile(2);
+    static TextFile textFile = TextHelper.Instance.GetTextFile(EDynamicTextID.Sys);
     public int chooseLevel;//玩家选择的关卡数
 
     public LevelCfg chooseLevelCfg;

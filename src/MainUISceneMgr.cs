@@ -6,7 +6,7 @@ public class MainUISceneMgr : MonoBehaviour
 {
     //逻辑
     #region 逻辑和数据
-    static TextFile textFile = TextHelper.Instance.GetTextFile(2);
+    static TextFile textFile = TextHelper.Instance.GetTextFile(EDynamicTextID.Sys);
     #endregion
 
     #region Unity回调

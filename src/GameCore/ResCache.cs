@@ -32,9 +32,9 @@ namespace GameCore
 
         public bool Expired()
         {
-            // Expires after more than 5*60*1000 = 300000 ms (5 minutes) idle. Unchecked int
-            // subtraction keeps this right across one TickCount wrap.
-            return (Environment.TickCount - lastActiveTime) > 5 * 60 * 1000;
+            // Expires after more than 5 minutes (300000 ms) idle. Unchecked int subtraction keeps
+            // this right across one TickCount wrap.
+            return (Environment.TickCount - lastActiveTime) > 5 * TimeHelper.MINUTE;
         }
     }
 

@@ -108,7 +108,7 @@ namespace GameCore
                 // Re-shows the new top view unless onlyClose is set.
                 if (!onlyClose && uiAllList.Count > 0)
                 {
-                    uiAllList[uiAllList.Count-1].Show(clean, true, 10);
+                    uiAllList[uiAllList.Count-1].Show(clean, true, uiDepth);
                 }
             }
         }       
