@@ -132,8 +132,8 @@ public class LevelPrepareUIView : GameView
         {
             // Builds "level,-phy,remaining", for example level 3, phy 5 and morale 12 give
             // "3,-5,7". Morale is not changed locally here.
-            string testSend = GameModel<MainUIModel>.Instance.chooseLevel + "," + "-" + GameModel<MainUIModel>.Instance.chooseLevelCfg.phy + "," + (GameModel<MainUIModel>.Instance.PlayerInfo.mMorale - GameModel<MainUIModel>.Instance.chooseLevelCfg.phy).ToString();
-            GameController<MainUIController>.Instance.Send_GoToLevel(testSend);
+            string goToLevelMsg = GameModel<MainUIModel>.Instance.chooseLevel + "," + "-" + GameModel<MainUIModel>.Instance.chooseLevelCfg.phy + "," + (GameModel<MainUIModel>.Instance.PlayerInfo.mMorale - GameModel<MainUIModel>.Instance.chooseLevelCfg.phy).ToString();
+            GameController<MainUIController>.Instance.Send_GoToLevel(goToLevelMsg);
         }
         else
         {

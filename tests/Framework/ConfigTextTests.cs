@@ -3,7 +3,7 @@ using GameCore;
 using Xunit;
 
 /// <summary>
-/// Jobs F2 (config tables) and F3 (text tables); the data under tests/Data is copied to Resources/Tests.
+/// Config tables and text tables; the data under tests/Data is copied to Resources/Tests.
 /// </summary>
 public class ConfigTextTests
 {

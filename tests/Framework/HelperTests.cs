@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs F13 (HttpsHelper download) and F15 (helpers).
+/// HttpsHelper download and the helpers.
 /// </summary>
 public class HelperTests
 {

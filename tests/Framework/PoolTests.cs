@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job F6: Pool / ObjectFactory, ObjectPool, ObjCache, BufferPool and ResType.
+/// Pool / ObjectFactory, ObjectPool, ObjCache, BufferPool and ResType.
 /// </summary>
 public class PoolTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job F4: TimeHelper tickers, ticked by the game's BehaviourHelper.
+/// TimeHelper tickers, ticked by the game's BehaviourHelper.
 /// </summary>
 public class TimerTests
 {

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Job F8: UIManager's stack, GameView Show / Hide, the dialogs, NewbieMask and NewbieGuideManager over the main menu.
+/// UIManager's stack, GameView Show / Hide, the dialogs, NewbieMask and NewbieGuideManager over the main menu.
 /// </summary>
 public class ViewTests
 {

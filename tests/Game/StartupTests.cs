@@ -9,7 +9,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// G1 start-up from the Game scene, and F1 MVC notifications from a button to the views.
+/// Start-up from the Game scene, and MVC notifications from a button to the views.
 /// </summary>
 public class StartupTests
 {

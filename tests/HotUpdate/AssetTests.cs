@@ -10,7 +10,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// F5: ResHelper, WWWHelper and AssetBundlesManager loading, and the ResCacheManager / ResCache rules.
+/// ResHelper, WWWHelper and AssetBundlesManager loading, and the ResCacheManager / ResCache rules.
 /// </summary>
 public class AssetTests
 {

@@ -9,7 +9,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// H1: the Begin start loads the assembly and the prefab from the bundles, or (native) takes both from the program.
+/// The Begin start loads the assembly and the prefab from the bundles, or (native) takes both from the program.
 /// </summary>
 public class HotUpdateTests
 {

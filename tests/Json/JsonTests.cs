@@ -5,7 +5,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Job F14, SimpleJSON.
+    /// SimpleJSON.
     /// </summary>
     public class JsonTests
     {

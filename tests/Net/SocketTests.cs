@@ -20,7 +20,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Job F7: SocketManager over NetClient against a loopback peer played by the test.
+    /// SocketManager over NetClient against a loopback peer played by the test.
     /// </summary>
     public class SocketTests : IDisposable
     {
